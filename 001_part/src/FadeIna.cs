@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class FadeIna : MonoBehaviour
+{
+	public virtual void Start()
+	{
+		// Fades this object to full opacity over two seconds.
+		iTween.FadeTo(gameObject, (float)1, (float)2);
+	}
+
+	public virtual void Update()
+	{
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+/// <summary>
+/// Drives a particle sprayer. Timed sprayers switch on and off every Interval seconds while the
+/// player is unlocked.
+/// </summary>
+[Serializable]
+public class SprayerBehavior : UnityEngine.MonoBehaviour
+{
+    public object Timed;
+    public float Interval;
+    private float Timer;
+    private UnityEngine.ParticleSystem PS;
+    public UnityEngine.GameObject WaterSplash;
+    public SprayerBehavior()
+    {
+    }
+    public virtual void Awake()
+    {
+        // A ParticleSystem on the same object is required. Start throws without one.
+        this.PS = ((UnityEngine.ParticleSystem)(this.gameObject.GetComponent((Convert.ToString("ParticleSystem")))));
+    }
+    public virtual void Start()
+    {
+        this.PS.Play();
+    }
+    public virtual void Update()
+    {
+        if (GamePlayManager.PlayerLocked)
+        {
+            // While locked, only timed sprayers are cleared and stopped.
+            if ((RuntimeServices.ToBool(this.Timed)))
+            {
+                this.PS.Clear();
+                this.PS.Stop();
+            }
+        }
+        else
+        {
+            if ((GamePlayManager.PlayerLocked == false))
+            {
+                // Any stopped system restarts immediately once unlocked.
+                if ((this.PS.isPlaying == false))
+                {
+                    this.PS.Play();
+                }
+                if ((RuntimeServices.ToBool(this.Timed) && !(UnityEngine.Time.time < (Convert.ToSingle((Convert.ToSingle(this.Timer + this.Interval)))))))
+                {
+                    if ((this.PS.isStopped && GamePlayManager.PlayerLocked== false))
+                    {
+                        this.PS.Play();
+                    }
+                    else
+                    {
+                        if ((this.PS.isPlaying== true))
+                        {
+                            this.PS.Stop();
+                        }
+                    }
+                    // The interval restarts from each toggle.
+                    this.Timer = (Convert.ToSingle((Convert.ToSingle(UnityEngine.Time.time))));
+                }
+            }
+        }
+    }
+    public virtual void Main()
+    {
+    }
+}
