@@ -120,7 +120,7 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                         this.EndTouch = UnityEngine.Input.GetTouch(0).position;
                         // The angle is in radians from Atan2(dy, dx). The divisions by 1 leave the
                         // values unchanged.
-                        this.AimAngle = Convert.ToSingle(Convert.ToSingle(UnityEngine.Mathf.Atan2((Convert.ToSingle(((this.EndTouch.y - this.StartTouch.y))) / Convert.ToSingle(1), (Convert.ToSingle(((this.EndTouch.x - this.StartTouch.x)))) / Convert.ToSingle(1))) / Convert.ToSingle(1)));
+                        this.AimAngle = Convert.ToSingle(Convert.ToSingle(UnityEngine.Mathf.Atan2((Convert.ToSingle(((this.EndTouch.y - this.StartTouch.y)))) / Convert.ToSingle(1), (Convert.ToSingle(((this.EndTouch.x - this.StartTouch.x)))) / Convert.ToSingle(1)) / Convert.ToSingle(1)));
                         this.AimDistance = UnityEngine.Vector2.Distance(this.StartTouch, this.EndTouch);
                         PlayerControls.Aiming = (Convert.ToBoolean((Convert.ToBoolean(false))));
                         // While the player is locked, the aim is still consumed and reset, but
@@ -199,7 +199,7 @@ public class PlayerControls : UnityEngine.MonoBehaviour
         if ((UnityEngine.Input.GetMouseButtonUp(0) && PlayerControls.Aiming))
         {
             this.EndTouch = ((UnityEngine.Vector2)(UnityEngine.Input.mousePosition));
-            this.AimAngle = Convert.ToSingle(Convert.ToSingle(UnityEngine.Mathf.Atan2((Convert.ToSingle(((this.EndTouch.y - this.StartTouch.y))) / Convert.ToSingle(1), (Convert.ToSingle(((this.EndTouch.x - this.StartTouch.x)))) / Convert.ToSingle(1))) / Convert.ToSingle(1)));
+            this.AimAngle = Convert.ToSingle(Convert.ToSingle(UnityEngine.Mathf.Atan2((Convert.ToSingle(((this.EndTouch.y - this.StartTouch.y)))) / Convert.ToSingle(1), (Convert.ToSingle(((this.EndTouch.x - this.StartTouch.x)))) / Convert.ToSingle(1)) / Convert.ToSingle(1)));
             this.AimDistance = UnityEngine.Vector2.Distance(this.StartTouch, this.EndTouch);
             PlayerControls.Aiming = (Convert.ToBoolean((Convert.ToBoolean(false))));
             if ((GamePlayManager.PlayerLocked == false))

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class StatusMessage : MonoBehaviour
 {
-    public virtual void onGui()
+    public virtual void OnGUI()
     {
         // Shifts the text half a screen width right and 10 pixels up.
         guiText.pixelOffset = new Vector2(Screen.width / 2, 10);

@@ -1,0 +1,9 @@
+namespace Host
+{
+    public static partial class Scenes
+    {
+        static void LevelSelect()
+        {
+        }
+    }
+}
