@@ -221,7 +221,7 @@ namespace UnityEngine
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
                 bool ready = c.waiting is WaitForSeconds ? Time.time >= c.waitUntil
-                    : c.waiting is WWW www ? www.isDone
+                    : c.waiting is WWW www ? www.Finish()
                     : c.waiting is Coroutine inner ? inner.done : true;
                 if (ready) Step(c);
             }
@@ -332,7 +332,7 @@ namespace UnityEngine
                     foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         bool engineType = type.Namespace == "UnityEngine";
-                        if (!engineType && (!field.IsPublic || field.IsNotSerialized)) continue;
+                        if (!engineType && (!field.IsPublic || field.IsDefined(typeof(NonSerializedAttribute), false))) continue;
                         var value = field.GetValue(from);
                         if (value is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out var mapped)) value = mapped;
                         field.SetValue(to, value);

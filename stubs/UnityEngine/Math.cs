@@ -108,7 +108,7 @@ namespace UnityEngine
         {
             a %= 360f;
             if (a < 0) a += 360f;
-            return (float)Math.Round(a, 4) % 360f;
+            return (float)Math.Round(a, 4) % 360f + 0f;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(

@@ -75,8 +75,8 @@ namespace UnityEngine
 
         public static void Quit()
         {
+            if (!Engine.quit) Engine.Report("quit");
             Engine.quit = true;
-            Engine.Report("quit");
         }
     }
 
@@ -127,7 +127,6 @@ namespace UnityEngine
     /// <summary>A real HTTP GET in the background, through the usual proxy settings.</summary>
     public sealed class WWW
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<string> request;
 
         public WWW(string url)
@@ -135,6 +134,7 @@ namespace UnityEngine
             this.url = url;
             request = Task.Run(async () =>
             {
+                using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
                 try { return await client.GetStringAsync(url); }
                 catch (Exception) { return ""; }
             });
@@ -142,6 +142,10 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone => request.IsCompleted;
+
+        /// <summary>The host's frames run faster than the clock, so a coroutine that waits on the
+        /// request lets it finish within the frame.</summary>
+        internal bool Finish() => request.Wait(TimeSpan.FromSeconds(10)) || true;
         /// <summary>The body, "" when the request failed.</summary>
         public string text => request.Result;
     }
