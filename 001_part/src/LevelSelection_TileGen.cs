@@ -400,7 +400,7 @@ public class LevelSelection_TileGen : MonoBehaviour
                 TileY = (Screen.height / 2) - ((TileRow - 1) * WhiteBackgroundSize) - TilePaddingY;
             TileClone = (GameObject)(UnityEngine.Object.Instantiate(
                 Tile,
-                new Vector3(0, 0, 0),
+                transform.position,
                 Quaternion.identity));
             TileClone.name = "Level_" + i;
             TileClone.transform.parent = transform;
@@ -590,7 +590,7 @@ public class LevelSelection_TileGen : MonoBehaviour
                 PackY = (int)((Screen.height / 2) - ((PackRow - 1) * WhiteBackgroundSize) - TilePaddingY);
             PackClone = (GameObject)(UnityEngine.Object.Instantiate(
                 Pack,
-                new Vector3(0, 0, 0),
+                transform.position,
                 Quaternion.identity));
             PackClone.name = "Pack_" + i;
             PackClone.transform.parent = transform;
