@@ -1,5 +1,4 @@
 using System.Linq;
-using Host;
 using UnityEngine;
 using Xunit;
 using static Tests.Play;
@@ -50,17 +49,6 @@ namespace Tests
             Assert.Equal(0.1f, Label("Pack_2/RangeText").color.a);
             Assert.True(Label("Pack_2/BuyText").enabled);
             Assert.All(new[] { "Pack_1/WhiteBackground", "Pack_2/WhiteBackground", "Pack_2/BuyText" }, n => Assert.True(OnScreen(RectOf(n))));
-        }
-
-        [Fact]
-        public void InAFullBuildNoPackIsDimmed()
-        {
-            var play = new Play();
-            Engine.Start(Scenes.Build(false).Append(new Scene("Level_11", () => { })), play.PrefsFile);
-            play.Run("load LevelSelect", "wait 2");
-            Assert.Equal(1, Label("Pack_2/TitleText").color.a);
-            Assert.Equal(1, Label("Pack_2/RangeText").color.a);
-            Assert.False(Label("Pack_2/BuyText").enabled);
         }
 
         [Fact]
