@@ -182,6 +182,8 @@ namespace Host
         }
 
         static string Value(object value) =>
+            value is Mesh mesh ? "uv " + Value(mesh.uv) :
+            value is Material material ? "texture scale " + material.mainTextureScale :
             value is UnityEngine.Object o ? (o == null ? "null" : o.name) :
             value is Array array ? "[" + string.Join(", ", array.Cast<object>().Select(Value)) + "]" :
             value is string s ? "\"" + s.Replace("\n", "\\n") + "\"" :

@@ -72,8 +72,10 @@ namespace UnityEngine
             if (value && activeInHierarchy) Engine.WakeHierarchy(this);
         }
 
+        /// <summary>The engine keeps one Rigidbody an object: a second is refused (null).</summary>
         public Component AddComponent(Type type)
         {
+            if (type == typeof(Rigidbody) && GetComponent(type) != null) return null;
             var component = (Component)Activator.CreateInstance(type, true);
             component.go = this;
             if (component is MonoBehaviour)
