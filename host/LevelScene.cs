@@ -6,10 +6,54 @@ namespace Host
     {
         /// <summary>Level_1..Level_10: gold and silver goals a second slower each level; Level_1
         /// holds two fuel jars, the others three.</summary>
-        static void Level(int number) => LevelBase(5 + number, 10 + number, number == 1 ? 2 : 3);
+        static void Level(int number)
+        {
+            LevelBase(5 + number, 10 + number, number == 1 ? 2 : 3);
+            if (number == 1) TutorialObjects(true);
+        }
 
         static void Tutorial2()
         {
+            LevelBase(6, 11, 2);
+            TutorialObjects(false);
+        }
+
+        /// <summary>The tutorial on a level: its script (after GameManager, so that its Start releases
+        /// the player), marks, texts, glass blocks and triggers; the fuel counter and the timer wait for
+        /// their steps. Level_1 also walks through the HUD, then loads Tutorial2.</summary>
+        static void TutorialObjects(bool walkthrough)
+        {
+            GameObject.Find("GUI_Messages").GetComponent<GUI_Messages>().enabled = false;
+            GameObject.Find("GUI_Timer").GetComponent<GUI_Timer>().enabled = false;
+            var shards = Particles("GlassExplosion", "Shards");
+            Obj("TutorialSteps", null).AddComponent<Tutorial>().GlassExplosion = shards;
+            foreach (var mark in new[] { "TouchA", "TouchB" }) Texture(mark, null, default, new Color(1, 1, 1, 0.5f)).enabled = false;
+            Text("TutorialText", null, "", TextAnchor.LowerCenter);
+            Text("TutorialLeft", null, "<", TextAnchor.MiddleLeft).enabled = false;
+            Text("TutorialRight", null, ">", TextAnchor.MiddleRight).enabled = false;
+            Obj("PointArrow", null, 5, 3).AddComponent<TextMesh>();
+            foreach (var (name, x) in new[] { ("LeftBlock", 2f), ("FuelBlock2", 4f), ("RightBlock", -2f), ("EndBlock", 8f) })
+            {
+                var glass = Box(name, null, x, 1, 0.5f, 2);
+                Sound(glass, "glass");
+                glass.AddComponent<GlassTap>();
+            }
+            var triggers = Obj("TutorialTriggers", null);
+            // Raycasts hit triggers too: none stands between the camera and the player at Spawn.
+            foreach (var (name, x, y) in new[] { ("Trigger1", -3f, 1f), ("TriggerFloor", 0f, -1f), ("Trigger2", 0f, 6f), ("Trigger3", 3f, 3f), ("Trigger4", -5f, 1f), ("ArrowTrigger", 2f, 3f) })
+                Trigger(name, triggers.transform, x, y).AddComponent<Tutorial_Triggers>();
+            Trigger("FuelBlock1Trigger", triggers.transform, 3, 3).AddComponent<Tutorial_FuelBlock1>();
+            Trigger("FuelBlock2Trigger", triggers.transform, 4, 3).AddComponent<Tutorial_FuelBlock2>();
+            Trigger("EndTrigger", triggers.transform, 8, 3).AddComponent<Tutorial_EndTrigger>();
+            Trigger("Level1_FuelTrigger", triggers.transform, 6, 3).AddComponent<Level1_FuelTrigger>();
+            if (walkthrough) Text("Tutorial", null, "").gameObject.AddComponent<GUI_Tutorial>();
+        }
+
+        static GameObject Trigger(string name, Transform parent, float x, float y)
+        {
+            var trigger = Box(name, parent, x, y, 1, 2);
+            trigger.collider.isTrigger = true;
+            return trigger;
         }
 
         /// <summary>The objects of a level (SCENES.md), for Level_N and the tutorial levels to build on.
