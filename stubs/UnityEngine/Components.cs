@@ -41,7 +41,6 @@ namespace UnityEngine
 
     public sealed class GUITexture : GUIElement
     {
-        public Texture texture;
         public Rect pixelInset;
         public GUITexture() { colorValue = new Color(0.5f, 0.5f, 0.5f, 0.5f); }
         public override Rect GetScreenRect() => new Rect(ScreenOrigin.x + pixelInset.x, ScreenOrigin.y + pixelInset.y, pixelInset.width, pixelInset.height);
@@ -146,15 +145,11 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public Collider collider => gameObject.collider;
-        public Rigidbody rigidbody => gameObject.rigidbody;
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
         public Transform transform => collider?.transform;
     }
 
@@ -170,7 +165,7 @@ namespace UnityEngine
                     if (!box.destroyed && box.Hit(ray, out float d) && d < best)
                     {
                         best = d;
-                        hitInfo = new RaycastHit { collider = box, distance = d, point = ray.origin + ray.direction * d };
+                        hitInfo = new RaycastHit { collider = box };
                     }
             return hitInfo.collider != null;
         }
@@ -226,7 +221,6 @@ namespace UnityEngine
 
     public sealed class Material : Object
     {
-        public Color color = Color.white;
         public Vector2 mainTextureScale = new Vector2(1, 1);
         public void SetTextureScale(string propertyName, Vector2 scale) { if (propertyName == "_MainTex") mainTextureScale = scale; }
     }

@@ -60,9 +60,7 @@ namespace UnityEngine
             components.Add(transform);
             Engine.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

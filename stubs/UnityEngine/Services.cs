@@ -29,7 +29,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -131,7 +130,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             request = Task.Run(async () =>
             {
                 using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -139,9 +137,6 @@ namespace UnityEngine
                 catch (Exception) { return ""; }
             });
         }
-
-        public string url { get; }
-        public bool isDone => request.IsCompleted;
 
         /// <summary>The host's frames run faster than the clock, so a coroutine that waits on the
         /// request lets it finish within the frame.</summary>
