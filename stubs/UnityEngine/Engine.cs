@@ -329,14 +329,16 @@ namespace UnityEngine
             var root = Copy(source, null);
             foreach (var (from, to) in pairs)
                 for (var type = from.GetType(); type != typeof(Component); type = type.BaseType)
+                {
+                    bool engineType = type.Namespace == "UnityEngine";
                     foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        bool engineType = type.Namespace == "UnityEngine";
                         if (!engineType && (!field.IsPublic || field.IsDefined(typeof(NonSerializedAttribute), false))) continue;
                         var value = field.GetValue(from);
                         if (value is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out var mapped)) value = mapped;
                         field.SetValue(to, value);
                     }
+                }
             return root;
         }
     }
