@@ -50,9 +50,7 @@ namespace UnityEngine
     {
         public float fieldOfView = 60;
 
-        public static Camera main => Engine.objects
-            .Where(o => !o.prefab && o.tag == "MainCamera" && o.activeInHierarchy)
-            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => Engine.Components<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.enabled);
 
         float Tan => (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
         float Aspect => (float)Screen.width / Screen.height;
@@ -160,13 +158,12 @@ namespace UnityEngine
         {
             hitInfo = default;
             float best = float.MaxValue;
-            foreach (var go in Engine.objects.Where(o => !o.prefab && o.activeInHierarchy).ToList())
-                foreach (var box in go.components.OfType<BoxCollider>())
-                    if (!box.destroyed && box.Hit(ray, out float d) && d < best)
-                    {
-                        best = d;
-                        hitInfo = new RaycastHit { collider = box };
-                    }
+            foreach (var box in Engine.Components<BoxCollider>())
+                if (box.Hit(ray, out float d) && d < best)
+                {
+                    best = d;
+                    hitInfo = new RaycastHit { collider = box };
+                }
             return hitInfo.collider != null;
         }
     }

@@ -152,14 +152,12 @@ namespace UnityEngine
             stays.RemoveAll(s => s.steps <= 0);
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours(bool started) => objects.ToList()
-            .Where(o => !o.prefab && o.activeInHierarchy)
-            .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList())
-            .Where(b => !b.destroyed && b.awoken && b.enabled && (!started || b.started));
+        static IEnumerable<MonoBehaviour> Behaviours(bool started) =>
+            Components<MonoBehaviour>().Where(b => b.awoken && b.enabled && (!started || b.started));
 
         static void Broadcast(string message)
         {
-            foreach (var behaviour in Behaviours(true).ToList())
+            foreach (var behaviour in Behaviours(true))
                 if (!behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                     Call(behaviour, message, null);
         }
@@ -230,7 +228,7 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            foreach (var system in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<ParticleSystem>()))
+            foreach (var system in Components<ParticleSystem>())
                 if (system.isPlaying) system.particleCount++;
             foreach (var obj in destroyQueue.ToList())
             {
