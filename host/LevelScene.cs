@@ -98,6 +98,10 @@ namespace Host
             var clock = timer.gameObject.AddComponent<GUI_Timer>();
             (clock.GoldColor, clock.SilverColor, clock.BronzeColor) = (gold, silver, bronze);
             Button<InGameGuiTouchController>("GUI_Tips", null, "").color = new Color(1, 1, 1, 0);
+            // The level's tip line (GUI_Tips sets it): low in the middle, above the fuel counter.
+            var tipLine = Text("TipLine", null, "", TextAnchor.LowerCenter);
+            tipLine.pixelOffset = new Vector2(Screen.width / 2, Screen.height / 8);
+            tipLine.gameObject.AddComponent<GUI_Tips>();
             Text("GUI_FPS", null, "", TextAnchor.UpperRight).gameObject.AddComponent<GUI_FPS>();
             Text("StatusMessage", null, "ready", TextAnchor.LowerCenter).gameObject.AddComponent<StatusMessage>();
 

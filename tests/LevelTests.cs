@@ -433,5 +433,26 @@ namespace Tests
             Assert.Equal(Find("Cube").transform.position, line.positions[0]);
             Near(Camera.main.ScreenToWorldPoint(new Vector3(500, 300, 6)), line.positions[1]);
         }
+
+        [Fact]
+        public void TipLineShowsTheLevelsTipAndFadesAfterSevenSecondsOrAtVictory()
+        {
+            var play = new Play();
+            play.Run("load Level_5", "wait 1");
+            Assert.Equal("TIP: Water + Flame = not good...", Label("TipLine").text);
+            Assert.Equal(1, Label("TipLine").color.a);
+            play.Run("wait 8");
+            Assert.Equal(0, Label("TipLine").color.a);
+
+            play = Released("Level_6");
+            Assert.StartsWith("TIP: You can adjust the 'Countdown Timer'", Label("TipLine").text);
+            BurnAll(play);
+            play.Run("wait 1");
+            Assert.Equal(0, Label("TipLine").color.a);
+
+            play.Run("load Level_7", "wait 1");
+            Assert.Equal("", Label("TipLine").text);
+            Assert.Equal(1, Label("TipLine").color.a);
+        }
     }
 }
