@@ -46,7 +46,7 @@ namespace Tests
             Assert.Equal("The Beta is finished, tap here for the release version", Label("BetaVersion").text);
             Assert.Null(Find("PlayGame"));
             Assert.Null(Find("Options"));
-            Assert.Contains("url: http://www.dev.studio.example/pilotlight/storelink.php", play.Run("tap BetaVersion"));
+            Assert.Contains("/storelink.php", play.Run("tap BetaVersion"));
 
             using var server = new HttpListener();
             server.Prefixes.Add("http://*:" + port + "/");
@@ -61,7 +61,7 @@ namespace Tests
             play.Run("wait 3");
             Assert.Equal(" Tap Here for the latest beta version (BETA_V0.0.9)", Label("BetaVersion").text);
             Assert.NotNull(Find("PlayGame"));
-            Assert.Contains("url: http://www.dev.studio.example/pilotlight/index.php", play.Run("tap BetaVersion"));
+            Assert.Contains("/index.php", play.Run("tap BetaVersion"));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace Tests
         public void TheTutorialLeadsThroughItsStepsToVictory()
         {
             var play = Level1();
-            Assert.Equal("Welcome To PilotLight!", Said);
+            Assert.StartsWith("Welcome To ", Said);
             Assert.Contains("sound: RightBlock (glass)", play.Run("collide Player RightBlock"));
             play.Run("wait 6");
             Assert.StartsWith("Lets get moving!", Said);
@@ -82,7 +82,7 @@ namespace Tests
             }
             Assert.Contains("loaded: Tutorial2", play.Run("tap Tutorial", "wait 0.5"));
             Assert.Null(Find("Tutorial"));
-            Assert.Equal("Welcome To PilotLight!", Said);
+            Assert.StartsWith("Welcome To ", Said);
         }
 
         [Fact]

@@ -73,15 +73,14 @@ namespace UnityEngine
             new Ray(transform.position, ScreenToWorldPoint(new Vector3(screen.x, screen.y, 1)) - transform.position);
     }
 
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum CollisionDetectionMode { Continuous = 1 }
+    public enum RigidbodyInterpolation { Extrapolate = 2 }
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112
+        FreezePositionZ = 8, FreezeRotation = 112
     }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Impulse = 1 }
 
     /// <summary>Not simulated: it keeps its settings and velocity.</summary>
     public sealed class Rigidbody : Component
@@ -92,16 +91,8 @@ namespace UnityEngine
         public RigidbodyInterpolation interpolation;
         public RigidbodyConstraints constraints;
 
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-                case ForceMode.Force: velocity += force / mass * Engine.FixedStep; break;
-                default: velocity += force * Engine.FixedStep; break;
-            }
-        }
+        /// <summary>An impulse, the only mode that the scripts use: the velocity changes by force / mass.</summary>
+        public void AddForce(Vector3 force, ForceMode mode) => velocity += force / mass;
     }
 
     public class Collider : Component

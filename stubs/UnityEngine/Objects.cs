@@ -18,7 +18,6 @@ namespace UnityEngine
         static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !Dead(o);
         public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().Name + ")";
@@ -35,11 +34,6 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             Engine.WakeHierarchy(copy);
             return original is GameObject ? copy : copy.GetComponent(original.GetType());
-        }
-        public static Object Instantiate(Object original)
-        {
-            var source = original as GameObject ?? ((Component)original).gameObject;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
         }
     }
 
@@ -121,13 +115,11 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
+        public string tag => go.tag;
 
         public Component GetComponent(Type type) => go.GetComponent(type);
         public Component GetComponent(string type) => go.GetComponent(type);
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            go.SendMessage(methodName, value, options);
 
         public GUIText guiText => go.guiText;
         public GUITexture guiTexture => go.guiTexture;

@@ -20,12 +20,12 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; internal set; } = 800;
-        public static int height { get; internal set; } = 480;
+        public static int width { get; } = 800;
+        public static int height { get; } = 480;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum TouchPhase { Began, Moved, Ended }
+    public enum KeyCode { Escape = 27 }
 
     public struct Touch
     {

@@ -49,7 +49,7 @@ namespace UnityScript.Lang
         readonly List<object> items;
         public Array(params object[] items) { this.items = new List<object>(items ?? new object[0]); }
         public int length => items.Count;
-        public object this[int index] { get => items[index]; set => items[index] = value; }
+        public object this[int index] => items[index];
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 

@@ -8,8 +8,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeOutQuad, easeInOutSine, easeOutExpo }
-    public enum LoopType { none, loop, pingPong }
+    public enum EaseType { easeOutQuad, easeInOutSine, easeOutExpo }
+    public enum LoopType { none, pingPong }
 
     const float DefaultTime = 1;
     const EaseType DefaultEase = EaseType.easeOutExpo;
@@ -151,8 +151,7 @@ public class iTween : MonoBehaviour
         {
             case EaseType.easeOutQuad: return -t * (t - 2);
             case EaseType.easeInOutSine: return -0.5f * (Mathf.Cos((float)Math.PI * t) - 1);
-            case EaseType.easeOutExpo: return t >= 1 ? 1 : 1 - (float)Math.Pow(2, -10 * t);
-            default: return t;
+            default: return t >= 1 ? 1 : 1 - (float)Math.Pow(2, -10 * t); // easeOutExpo
         }
     }
 
