@@ -50,16 +50,13 @@ namespace UnityEngine
 
         internal static void Report(string line) => Reported?.Invoke(line);
 
-        /// <summary>Starts the player afresh: the build's scenes, the preferences file, then scene 0.</summary>
+        /// <summary>Starts the player afresh: the build's scenes, the preferences file, then scene 0
+        /// (whose load clears the previous run's objects, coroutines and contacts).</summary>
         public static void Start(IEnumerable<Scene> build, string prefsFile)
         {
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             scenes.Clear();
             scenes.AddRange(build);
-            objects.Clear();
-            destroyQueue.Clear();
-            coroutines.Clear();
-            stays.Clear();
             quit = false;
             Time.time = Time.deltaTime = realTime = fixedTime = 0;
             Time.timeScale = 1;
@@ -68,7 +65,6 @@ namespace UnityEngine
             Input.keysDown.Clear();
             Input.multiTouchEnabled = true;
             AudioListener.pause = false;
-            Application.loadedLevel = -1;
             PlayerPrefs.Load(prefsFile);
             Load(0);
         }
