@@ -49,6 +49,39 @@ namespace Tests
             Assert.Equal(0.1f, Label("Pack_2/RangeText").color.a);
             Assert.True(Label("Pack_2/BuyText").enabled);
             Assert.All(new[] { "Pack_1/WhiteBackground", "Pack_2/WhiteBackground", "Pack_2/BuyText" }, n => Assert.True(OnScreen(RectOf(n))));
+
+            // Eleven packs: each keeps its own title and range, and the scroller can be dragged on either page.
+            Regenerate(play, 11);
+            Assert.Equal("P6\n\n\nlevels", Label("Pack_6/TitleText").text);
+            Assert.Equal("11-11", Label("Pack_11/RangeText").text);
+            play.Run("drag LevelScroller -500 0", "wait 1");
+            Assert.Equal("2 / 2", Label("GUI/Page").text);
+            Swipe(play, new Vector2(400, 240), 500);
+            Assert.Equal("1 / 2", Label("GUI/Page").text);
+
+            // Built again, as Back builds them, six packs keep their two rows on one page.
+            Regenerate(play, 6);
+            var first = RectOf("Pack_1/WhiteBackground");
+            Regenerate(play, 6);
+            Assert.Equal(first, RectOf("Pack_1/WhiteBackground"));
+            Assert.Equal("1 / 1", Label("GUI/Page").text);
+        }
+
+        static void Regenerate(Play play, int packs)
+        {
+            TileGen.LevelPacks = new UnityScript.Lang.Array(Enumerable.Range(1, packs).SelectMany(i => new object[] { "P" + i, i + "-" + i }).ToArray());
+            TileGen.ClearTiles();
+            play.Game.Frame();
+            TileGen.GeneratePacks();
+            play.Run("wait 1");
+        }
+
+        /// <summary>A touch at a screen point, moved by DX over six frames, then released; then the snap.</summary>
+        static void Swipe(Play play, Vector2 at, float dx)
+        {
+            for (int i = 0; i <= 7; i++)
+                play.Game.Frame(new FrameInput { touches = { new Touch { position = at + new Vector2(dx * System.Math.Min(i, 6) / 6, 0), phase = i == 0 ? TouchPhase.Began : i == 7 ? TouchPhase.Ended : TouchPhase.Moved } } });
+            play.Run("wait 1");
         }
 
         [Fact]
@@ -131,6 +164,16 @@ namespace Tests
             Assert.Equal(0, scroller.position.x);
             Assert.False(LevelSelection_TileGen.Sliding);
             Assert.Contains("loaded: Level_1", play.Run("tap Level_1/WhiteBackground", "wait 1"));
+
+            // Twenty levels: a drag past a tenth of the screen turns the page, a shorter one snaps back to it.
+            play = Levels();
+            TileGen.ClearTiles();
+            TileGen.GenerateLevelTiles(1, 20);
+            play.Run("wait 1", "drag LevelScroller -200 0", "wait 1");
+            Assert.Equal(-1, Find("LevelScroller").transform.position.x);
+            play.Run("drag LevelScroller 40 0", "wait 1");
+            Assert.Equal(-1, Find("LevelScroller").transform.position.x);
+            Assert.Equal("2 / 2", Label("GUI/Page").text);
         }
 
         [Fact]
@@ -174,7 +217,8 @@ namespace Tests
             var shortSwipe = X().Zip(start, (a, b) => a - b).ToArray();
             play.Run("drag Level_15/WhiteBackground -450 0");
             var longSwipe = X().Zip(start, (a, b) => a - b - shortSwipe[0]).ToArray();
-            Assert.True(shortSwipe[0] > 0);
+            // Ten pixels for each screen width swiped, however many moves the swipe takes.
+            Assert.Equal(300f / 80, shortSwipe[0], 3);
             Assert.All(shortSwipe, d => Assert.Equal(shortSwipe[0], d, 3));
             // The moves scale with the swipe; only the swipe past half the screen adds a step of 10 px.
             Assert.All(longSwipe, d => Assert.Equal(1.5f * shortSwipe[0] + Screen.width / 80f, d, 3));

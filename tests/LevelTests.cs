@@ -197,11 +197,15 @@ namespace Tests
             play.Run("wait 1.5");
             Assert.True(pipe.PSisPlaying);
             var angles = new List<float>();
+            int sprayOff = 0;
             for (int frame = 0; frame < 120; frame++)
             {
                 play.Game.Frame();
                 angles.Add(pivot.eulerAngles.z);
+                if (!spray.isPlaying) sprayOff++;
             }
+            // The timed spray, switched off at its interval, stays off until the next one.
+            Assert.True(sprayOff > 30, sprayOff + " frames off");
             Assert.InRange(angles.Min(), 19.5f, 21.5f);
             Assert.InRange(angles.Max(), 69.5f, 71.5f);
             Assert.False(pipe.PSisPlaying);
@@ -228,10 +232,12 @@ namespace Tests
 
         [Theory]
         [InlineData(0, 0, 1)]
+        [InlineData(10, -0.1111, 1)]
         [InlineData(45, -0.5, 1)]
         [InlineData(90, -1, 0)]
         [InlineData(135, -0.5, -1)]
         [InlineData(180, 0, -1)]
+        [InlineData(190, 0.1111, -1)]
         [InlineData(225, 0.5, -1)]
         [InlineData(270, 1, 0)]
         [InlineData(315, 0.5, 1)]

@@ -20,7 +20,7 @@ public class GUI_PlayerSpawn : MonoBehaviour
     public virtual void Start()
     {
         PlayerClone = (GameObject) UnityEngine.Object.Instantiate(Player, SpawnPoint.transform.position,
-                new Quaternion(0, 0, 90, 0));
+                Quaternion.Euler(0, 0, 90));
         // The clone is renamed because FollowCamera and other scripts find the player by the name
         // "Player".
         PlayerClone.name = "Player";

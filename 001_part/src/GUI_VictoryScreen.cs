@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -270,12 +271,12 @@ public class GUI_VictoryScreen : MonoBehaviour {
 						GUI_V_T_RTimeTitle.guiText.text = "record";
 						// Whole-second times get ".0" added so they match times that have
 						// decimals, e.g. 42 shows as 42.0.
-						if(GUI_Timer.GameSeconds.ToString().Contains(".") == false) 
+						if(GUI_Timer.GameSeconds.ToString().Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) == false) 
 						{GUI_V_T_Time.guiText.text = GUI_Timer.GameSeconds + ".0";}
 						else 
 						{GUI_V_T_Time.guiText.text = GUI_Timer.GameSeconds;}
 						
-						if(PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString().Contains(".") == false) 
+						if(PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString().Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) == false) 
 						{GUI_V_T_RTime.guiText.text = PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString()+".0";}
 						else
 						{GUI_V_T_RTime.guiText.text = PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString();} 
@@ -300,12 +301,12 @@ public class GUI_VictoryScreen : MonoBehaviour {
 					else if(UnityBuiltins.parseFloat(GUI_Timer.GameSeconds) > PlayerPrefs.GetInt(Application.loadedLevelName+"_Time")) 
 					{
 						GUI_V_T_RTimeTitle.guiText.text = "record";
-						if(GUI_Timer.GameSeconds.ToString().Contains(".") == false) 
+						if(GUI_Timer.GameSeconds.ToString().Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) == false) 
 						{GUI_V_T_Time.guiText.text = GUI_Timer.GameSeconds + ".0";}
 						else 
 						{GUI_V_T_Time.guiText.text = GUI_Timer.GameSeconds;}
 						
-						if(PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString().Contains(".") == false) 
+						if(PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString().Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) == false) 
 						{GUI_V_T_RTime.guiText.text = PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString()+".0";}
 						else
 						{GUI_V_T_RTime.guiText.text = PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString();} 
@@ -330,12 +331,12 @@ public class GUI_VictoryScreen : MonoBehaviour {
 					else if(UnityBuiltins.parseFloat(GUI_Timer.GameSeconds) > PlayerPrefs.GetInt(Application.loadedLevelName+"_Time")) 
 					{
 						GUI_V_T_RTimeTitle.guiText.text = "record";
-						if(GUI_Timer.GameSeconds.ToString().Contains(".") == false) 
+						if(GUI_Timer.GameSeconds.ToString().Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) == false) 
 						{GUI_V_T_Time.guiText.text = GUI_Timer.GameSeconds + ".0";}
 						else 
 						{GUI_V_T_Time.guiText.text = GUI_Timer.GameSeconds;}
 						
-						if(PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString().Contains(".") == false) 
+						if(PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString().Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) == false) 
 						{GUI_V_T_RTime.guiText.text = PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString()+".0";}
 						else
 						{GUI_V_T_RTime.guiText.text = PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time").ToString();} 
@@ -345,11 +346,11 @@ public class GUI_VictoryScreen : MonoBehaviour {
 				}
 				
 				//Change Color to earned medal
-				if (PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time") <= GoldGoalTime)
+				if (PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time") < GoldGoalTime + .01f)
 				{
 					GUI_V_T_RTime.guiText.color = GoldColor; 
 				}
-				else if (PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time") <= SilverGoalTime)
+				else if (PlayerPrefs.GetFloat(Application.loadedLevelName+"_Time") < SilverGoalTime + .01f)
 				{	
 					GUI_V_T_RTime.guiText.color = SilverColor; 
 				}

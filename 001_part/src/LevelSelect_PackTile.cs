@@ -72,7 +72,7 @@ public class LevelSelect_PackTile : MonoBehaviour
 		{
 			// Focus records where the touch began, so a release over a different tile does
 			// nothing.
-			if (Input.GetTouch(0).phase == TouchPhase.Began)
+			if (Input.GetTouch(0).phase == TouchPhase.Began && guiTexture.HitTest(Input.GetTouch(0).position))
 			{
 				Focus = transform.name;
 			}
@@ -110,7 +110,7 @@ public class LevelSelect_PackTile : MonoBehaviour
 			}
 		}
 		// Mouse input repeats the touch handling, so both paths lead to the same actions.
-		if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition))
+		if (Input.GetMouseButtonDown(0) && guiTexture.HitTest(Input.mousePosition))
 		{
 			Focus = transform.name;
 		}
@@ -138,6 +138,10 @@ public class LevelSelect_PackTile : MonoBehaviour
 					}
 				}
 			}
+		}
+		if (Input.GetMouseButtonUp(0))
+		{
+			Focus = string.Empty;
 		}
 	}
 

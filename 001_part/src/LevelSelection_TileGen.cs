@@ -4,6 +4,8 @@ using System.Collections;
 
 using System.Collections.Generic;
 
+using System.Globalization;
+
 using Boo.Lang.Runtime;
 
 using UnityEngine;
@@ -299,14 +301,13 @@ public class LevelSelection_TileGen : MonoBehaviour
                                             else
                                             {
                                                 // A drag under 0.1 screens, or of one screen or
-                                                // more, eases to MStartPos. MStartPos is never
-                                                // assigned here, so it holds its Inspector value.
+                                                // more, eases back to the page it started on.
                                                 print(5);
                                                 iTween.MoveTo(
                                                     transform.gameObject,
                                                     iTween.Hash(
                                                         "position",
-                                                        new Vector3(Mathf.Round(MStartPos), 0, 0),
+                                                        new Vector3(Mathf.Round(StartPos), 0, 0),
                                                         "time",
                                                         0.5F,
                                                         "easetype",
@@ -450,7 +451,7 @@ public class LevelSelection_TileGen : MonoBehaviour
                 {
                     // Whole-number times get ".0" appended, so every time shows one decimal place,
                     // e.g. 12 becomes "12.0".
-                    if (!PPTime.ToString().Contains("."))
+                    if (!PPTime.ToString().Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator))
                     {
                         TimeTextGO.guiText.text = PPTime.ToString() + ".0";
                     }
@@ -550,9 +551,8 @@ public class LevelSelection_TileGen : MonoBehaviour
 
     public virtual void GeneratePacks()
     {
-        // PackRow is not reset here, unlike TileRow in GenerateLevelTiles. It keeps its value from
-        // any earlier call.
         PackStatus = true;
+        PackRow = 1;
         TopTitle.guiText.text = "select a pack";
         PackCounter = 1;
         ScreenOffset = 0;
@@ -609,17 +609,15 @@ public class LevelSelection_TileGen : MonoBehaviour
                 BlackBackgroundSize,
                 BlackBackgroundSize);
             PackTitleGO = GameObject.Find("Pack_" + i + "/TitleText");
-            // This indexes by PackCounter, not i. Titles stay in step with LevelPacks only while
-            // all packs fit on the first five-slot row.
             PackTitleGO.guiText.text = RuntimeServices.Coerce(
-                LevelPacks[(PackCounter - 1) * 2],
+                LevelPacks[(i - 1) * 2],
                 typeof(string)) + "\n\n\nlevels";
             PackTitleGO.guiText.fontSize = (int)(ScreenWidth / 33.34F);
             PackTitleGO.guiText.pixelOffset = new Vector2(PackX + (ScreenWidth / 11.428F), PackY + (ScreenWidth / 9.5F));
             PackRangeGO = GameObject.Find("Pack_" + i + "/RangeText");
             PackRangeGO.guiText.color = GoldColor;
             PackRangeGO.guiText.text = (string)RuntimeServices.Coerce(
-                LevelPacks[((PackCounter - 1) * 2) + 1],
+                LevelPacks[((i - 1) * 2) + 1],
                 typeof(string));
             PackRangeGO.guiText.fontSize = (int)(ScreenWidth / 20);
             PackRangeGO.guiText.pixelOffset = new Vector2(PackX + (ScreenWidth / 11.428F), PackY + (ScreenWidth / 32));
@@ -679,12 +677,11 @@ public class LevelSelection_TileGen : MonoBehaviour
             PackCounter += 1;
         }
 
-        // This runs after the loop, so it overwrites the multi-page hit area set on the last pack
-        // with a single screen width.
+        // This runs after the loop and keeps the hit area over every page.
         transform.guiTexture.pixelInset = new Rect(
             0,
             ScreenHeight / 6.4F,
-            ScreenWidth,
+            ScreenWidth * TotalScreens,
             ScreenHeight - (ScreenHeight / 3.2F));
         OffsetDivision = Screen.width / 10;
     }

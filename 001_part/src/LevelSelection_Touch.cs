@@ -48,12 +48,15 @@ public class LevelSelection_Touch : MonoBehaviour
 					{
 						Focus = transform.transform.name;
 						StartPos = Input.GetTouch(num).position;
+						CurrentPos = StartPos;
 					}
 					else if (Input.GetTouch(num).phase == TouchPhase.Moved)
 					{
 						Dragging = true;
 						if (Input.GetTouch(num).position != CurrentPos)
 						{
+							// The part of the swipe made since the last event.
+							float step = (CurrentPos.x - Input.GetTouch(num).position.x) / Screen.width;
 							CurrentPos = Input.GetTouch(num).position;
 							// The swipe length as a fraction of screen width, measured from the
 							// start, and positive when swiping left.
@@ -65,16 +68,15 @@ public class LevelSelection_Touch : MonoBehaviour
 									if (element.name == "BlackBackground" || element.name == "WhiteBackground")
 									{
 										Rect inset = element.guiTexture.pixelInset;
-										// Each Moved event adds width * MoveDistance /
-										// OffsetDivision, so at 1080 px a 0.2 swipe adds 2 px per
-										// event.
-										inset.x = element.guiTexture.pixelInset.x + Screen.width * MoveDistance / OffsetDivision;
+										// Each Moved event adds width * step / OffsetDivision, so
+										// at 1080 px a whole 0.2 swipe adds 2 px.
+										inset.x = element.guiTexture.pixelInset.x + Screen.width * step / OffsetDivision;
 										element.guiTexture.pixelInset = inset;
 									}
 									else if (element.name == "LevelText" || element.name == "Time")
 									{
 										Vector2 offset = element.guiText.pixelOffset;
-										offset.x = element.guiText.pixelOffset.x + Screen.width * MoveDistance / OffsetDivision;
+										offset.x = element.guiText.pixelOffset.x + Screen.width * step / OffsetDivision;
 										element.guiText.pixelOffset = offset;
 									}
 								}

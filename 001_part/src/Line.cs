@@ -43,7 +43,7 @@ public class Line : MonoBehaviour
 				StartTouch = GameObject.Find("Cube").transform.position;
 				Down = true;
 			}
-			else if (Down)
+			if (Down)
 			{
 				Vector3 mousePosition = Input.mousePosition;
 				// Depth 6 places the end point 6 units in front of the camera.
@@ -55,8 +55,7 @@ public class Line : MonoBehaviour
 			lineRenderer.SetPosition(0, StartTouch);
 			lineRenderer.SetPosition(1, endPoint);
 		}
-		// Down resets only when the right button is released.
-		if (Input.GetMouseButtonUp(1))
+		if (Input.GetMouseButtonUp(0))
 		{
 			Down = false;
 		}

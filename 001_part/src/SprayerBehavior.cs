@@ -41,8 +41,9 @@ public class SprayerBehavior : UnityEngine.MonoBehaviour
         {
             if ((GamePlayManager.PlayerLocked == false))
             {
-                // Any stopped system restarts immediately once unlocked.
-                if ((this.PS.isPlaying == false))
+                // Any stopped untimed system restarts immediately once unlocked; timed ones restart
+                // at their next interval.
+                if ((this.PS.isPlaying == false && !RuntimeServices.ToBool(this.Timed)))
                 {
                     this.PS.Play();
                 }

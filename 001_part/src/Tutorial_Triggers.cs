@@ -76,7 +76,7 @@ public class Tutorial_Triggers : MonoBehaviour
 		else if (transform.name == "ArrowTrigger") {
 			if (hit.gameObject.tag == "Player")
 				if (Tutorial.TC == 8) GUI_L.guiText.enabled = false;
-				else if (Tutorial.TC == 1) GUI_R.guiText.enabled = false;
+				else if (Tutorial.TC == 11) GUI_R.guiText.enabled = false;
 		}
 	}
 

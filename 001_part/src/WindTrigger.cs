@@ -28,10 +28,10 @@ public class WindTrigger : MonoBehaviour
         ZoneRot = transform.parent.transform.eulerAngles.z;
         // Drops by one for every 90 degrees, so it is 0.5 at 45 and -2.5 at 315.
         ZoneRotCalc = 1 - transform.parent.transform.eulerAngles.z / 90;
-        if (ZoneRot > 1 && ZoneRot < 90)
+        if (ZoneRot >= 1 && ZoneRot < 90)
         {
             print(1);
-            ZoneRotX = -ZoneRotCalc;
+            ZoneRotX = ZoneRotCalc - 1;
             ZoneRotY = 1;
         }
         else if (ZoneRot >= 90 && ZoneRot < 91)
@@ -39,7 +39,7 @@ public class WindTrigger : MonoBehaviour
             ZoneRotX = -1;
             ZoneRotY = 0;
         }
-        else if (ZoneRot > 91 && ZoneRot < 180)
+        else if (ZoneRot >= 91 && ZoneRot < 180)
         {
             print(2);
             ZoneRotX = -ZoneRotCalc - 1;
@@ -50,10 +50,10 @@ public class WindTrigger : MonoBehaviour
             ZoneRotX = 0;
             ZoneRotY = -1;
         }
-        else if (ZoneRot > 181 && ZoneRot < 270)
+        else if (ZoneRot >= 181 && ZoneRot < 270)
         {
             print(3);
-            ZoneRotX = ZoneRotCalc + 2;
+            ZoneRotX = -ZoneRotCalc - 1;
             ZoneRotY = -1;
         }
         else if (ZoneRot >= 270 && ZoneRot < 271)
@@ -61,7 +61,7 @@ public class WindTrigger : MonoBehaviour
             ZoneRotX = 1;
             ZoneRotY = 0;
         }
-        else if (ZoneRot > 271 && ZoneRot < 360)
+        else if (ZoneRot >= 271 && ZoneRot < 360)
         {
             print(4);
             ZoneRotX = ZoneRotCalc + 3;
