@@ -121,10 +121,12 @@ namespace Host
         }
 
         /// <summary>Press on the object, move by (dx, dy) pixels over a few frames, release.</summary>
-        public void Drag(GameObject go, float dx, float dy, bool mouse)
+        public void Drag(GameObject go, float dx, float dy, bool mouse) => Drag(ScreenPoint(go), dx, dy, mouse);
+
+        /// <summary>Press at that screen point, move by (dx, dy) pixels over a few frames, release.</summary>
+        public void Drag(Vector2 from, float dx, float dy, bool mouse)
         {
             const int steps = 6;
-            var from = ScreenPoint(go);
             for (int i = 0; i <= steps + 1; i++)
             {
                 float part = (float)Math.Min(i, steps) / steps;

@@ -56,7 +56,8 @@ namespace Tests
             Assert.Equal("11-11", Label("Pack_11/RangeText").text);
             play.Run("drag LevelScroller -500 0", "wait 1");
             Assert.Equal("2 / 2", Label("GUI/Page").text);
-            Swipe(play, new Vector2(400, 240), 500);
+            play.Game.Drag(new Vector2(400, 240), 500, 0, false);
+            play.Run("wait 1");
             Assert.Equal("1 / 2", Label("GUI/Page").text);
 
             // Built again, as Back builds them, six packs keep their two rows on one page.
@@ -73,14 +74,6 @@ namespace Tests
             TileGen.ClearTiles();
             play.Game.Frame();
             TileGen.GeneratePacks();
-            play.Run("wait 1");
-        }
-
-        /// <summary>A touch at a screen point, moved by DX over six frames, then released; then the snap.</summary>
-        static void Swipe(Play play, Vector2 at, float dx)
-        {
-            for (int i = 0; i <= 7; i++)
-                play.Game.Frame(new FrameInput { touches = { new Touch { position = at + new Vector2(dx * System.Math.Min(i, 6) / 6, 0), phase = i == 0 ? TouchPhase.Began : i == 7 ? TouchPhase.Ended : TouchPhase.Moved } } });
             play.Run("wait 1");
         }
 
