@@ -57,12 +57,12 @@ public class FadeIn : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Overlay.guiTexture.pixelInset = new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height);
+		Overlay.guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 		if (GUI_Tips != null && TipsEnabled)
 		{
 			// Integer division gives whole-pixel centring. The font is a sixteenth of the screen
 			// height, so 720 px gives 45.
-			GUI_Tips.guiText.pixelOffset = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+			GUI_Tips.guiText.pixelOffset = new Vector2(Screen.width / 2, Screen.height / 2);
 			GUI_Tips.guiText.fontSize = Screen.height / 16;
 			if (RuntimeServices.EqualityOperator(LevelName, "Level_2"))
 			{

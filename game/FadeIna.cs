@@ -7,7 +7,7 @@ public class FadeIna : MonoBehaviour
 	public virtual void Start()
 	{
 		// Fades this object to full opacity over two seconds.
-		iTween.FadeTo(gameObject, (float)1, (float)2);
+		iTween.FadeTo(gameObject, 1, 2);
 	}
 
 	public virtual void Update()

@@ -16,11 +16,11 @@ public class FlameFlicker : UnityEngine.MonoBehaviour
     {
         // Perlin noise near 0..1 is mapped into the 3..5 intensity range. Time is scaled by 5 to
         // set the flicker speed.
-        this.light.intensity = Convert.ToSingle(UnityEngine.Mathf.Lerp(this.minIntensity, this.maxIntensity, Convert.ToSingle((Convert.ToSingle(UnityEngine.Mathf.PerlinNoise(this.random, UnityEngine.Time.time * 5))))));
+        this.light.intensity = UnityEngine.Mathf.Lerp(this.minIntensity, this.maxIntensity, UnityEngine.Mathf.PerlinNoise(this.random, UnityEngine.Time.time * 5));
     }
     public virtual void Main()
     {
         // A random noise row per flame keeps neighbouring flames from flickering in step.
-        this.random = UnityEngine.Random.Range((float)0.0, (float)65535.0);
+        this.random = UnityEngine.Random.Range(0f, 65535f);
     }
 }

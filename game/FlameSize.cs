@@ -33,42 +33,34 @@ public class FlameSize : MonoBehaviour
             // Once an axis scale falls below 1 it is no longer updated, so it stays small.
             if (!(transform.localScale.x < 1))
             {
-                var x = DefaultX + (FlameRB.velocity.x / 10);
-                var temp_9 = transform.localScale;
-                (temp_9)
-                    .x = x;
-                transform.localScale = temp_9;
+                var scale = transform.localScale;
+                scale.x = DefaultX + (FlameRB.velocity.x / 10);
+                transform.localScale = scale;
             }
 
             if (!(transform.localScale.z < 1))
             {
                 // Vertical velocity drives the z scale, with the sign flipped by the direction of
                 // x.
-                var y = DefaultY - (FlameRB.velocity.y / 10);
-                var temp_10 = transform.localScale;
-                (temp_10)
-                    .z = y;
-                transform.localScale = temp_10;
+                var scale = transform.localScale;
+                scale.z = DefaultY - (FlameRB.velocity.y / 10);
+                transform.localScale = scale;
             }
         }
         else if (!(FlameRB.velocity.x >= 0))
         {
             if (!(transform.localScale.x < 1))
             {
-                var x = DefaultX - (FlameRB.velocity.x / 10);
-                var temp_11 = transform.localScale;
-                (temp_11)
-                    .x = x;
-                transform.localScale = temp_11;
+                var scale = transform.localScale;
+                scale.x = DefaultX - (FlameRB.velocity.x / 10);
+                transform.localScale = scale;
             }
 
             if (!(transform.localScale.z < 1))
             {
-                var y = DefaultY + (FlameRB.velocity.y / 10);
-                var temp_12 = transform.localScale;
-                (temp_12)
-                    .z = y;
-                transform.localScale = temp_12;
+                var scale = transform.localScale;
+                scale.z = DefaultY + (FlameRB.velocity.y / 10);
+                transform.localScale = scale;
             }
         }
     }

@@ -53,11 +53,9 @@ public class FollowCamera : MonoBehaviour
     public virtual void Start()
     {
         // Fixes the camera's depth once, and Update never changes z again.
-        var z = 6.5f;
-        var temp_4 = transform.position;
-        (temp_4)
-            .z = z;
-        transform.position = temp_4;
+        var position = transform.position;
+        position.z = 6.5f;
+        transform.position = position;
     }
 
     public virtual void Update()
@@ -73,16 +71,12 @@ public class FollowCamera : MonoBehaviour
                 FollowCamera.smoothTime = 0.15f;
             else if (!GamePlayManager.PlayerLocked)
                 FollowCamera.smoothTime = 0.1f;
-            var z = Mathf.SmoothDamp(transform.position.x, target.position.x, ref velocity.x, smoothTime);
-            var temp_5 = transform.position;
-            (temp_5)
-                .x = z;
-            transform.position = temp_5;
-            var y = Mathf.SmoothDamp(transform.position.y, target.position.y + 3, ref velocity.y, smoothTime);
-            var temp_6 = transform.position;
-            (temp_6)
-                .y = y;
-            transform.position = temp_6;
+            var position = transform.position;
+            position.x = Mathf.SmoothDamp(transform.position.x, target.position.x, ref velocity.x, smoothTime);
+            transform.position = position;
+            position = transform.position;
+            position.y = Mathf.SmoothDamp(transform.position.y, target.position.y + 3, ref velocity.y, smoothTime);
+            transform.position = position;
         }
         else if ((ShakeCamera && !GamePlayManager.Victory))
         {
@@ -100,20 +94,16 @@ public class FollowCamera : MonoBehaviour
             {
                 // Both the current and the target position get independent offsets in the range
                 // ±0.125 before damping, so each frame jitters by up to 0.25 units.
-                var x = Mathf.SmoothDamp(transform.position.x + UnityEngine.Random.Range(-ShakeIntensity,
+                var position = transform.position;
+                position.x = Mathf.SmoothDamp(transform.position.x + UnityEngine.Random.Range(-ShakeIntensity,
                             ShakeIntensity), target.position.x + UnityEngine.Random.Range(-ShakeIntensity,
                             ShakeIntensity), ref velocity.x, smoothTime);
-                var temp_7 = transform.position;
-                (temp_7)
-                    .x = x;
-                transform.position = temp_7;
-                var y = Mathf.SmoothDamp(transform.position.y + UnityEngine.Random.Range(-ShakeIntensity,
+                transform.position = position;
+                position = transform.position;
+                position.y = Mathf.SmoothDamp(transform.position.y + UnityEngine.Random.Range(-ShakeIntensity,
                             ShakeIntensity), target.position.y + 3 + UnityEngine.Random.Range(-ShakeIntensity,
                             ShakeIntensity), ref velocity.y, smoothTime);
-                var temp_8 = transform.position;
-                (temp_8)
-                    .y = y;
-                transform.position = temp_8;
+                transform.position = position;
             }
             else
             {

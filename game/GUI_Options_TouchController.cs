@@ -20,7 +20,7 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
     public float TotalLevels;
     public virtual void Awake()
     {
-        this.Overlay = UnityEngine.GameObject.Find((Convert.ToString("Overlay")));
+        this.Overlay = UnityEngine.GameObject.Find("Overlay");
     }
     public virtual void Start()
     {
@@ -30,8 +30,8 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
         this.TotalLevels = (UnityEngine.Application.levelCount - 4);
         // Both objects must exist in the scene. GameObject.Find returns null otherwise, and
         // reading .transform then throws.
-        this.guiresetobj = ((UnityEngine.Transform)(UnityEngine.GameObject.Find((Convert.ToString("ResetGUI"))).transform));
-        this.guiobj = ((UnityEngine.Transform)(UnityEngine.GameObject.Find((Convert.ToString("GUI"))).transform));
+        this.guiresetobj = UnityEngine.GameObject.Find("ResetGUI").transform;
+        this.guiobj = UnityEngine.GameObject.Find("GUI").transform;
     }
     public virtual void OnGUI()
     {
@@ -57,22 +57,20 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
             }
             else
             {
-                float alpha = (this.Overlay.guiTexture.color.a + 0.025f);
-                UnityEngine.Color color = this.Overlay.guiTexture.color;
-                UnityEngine.Color newColor = color;
-                newColor.a = System.Convert.ToSingle(alpha);
-                this.Overlay.guiTexture.color = newColor;
+                UnityEngine.Color overlayColor = this.Overlay.guiTexture.color;
+                overlayColor.a = this.Overlay.guiTexture.color.a + 0.025f;
+                this.Overlay.guiTexture.color = overlayColor;
             }
         }
         // Escape starts the same fade as Back, but without the click sound.
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
         {
-            this.LevelToLoad = Convert.ToString("MainMenu");
+            this.LevelToLoad = "MainMenu";
             this.FadeOut = true;
         }
         // A tap counts only if the touch begins and ends on this label. Focus records the name of
         // the label where the touch began.
-        if ((((System.Array)(UnityEngine.Input.touches)).Length > 0))
+        if (UnityEngine.Input.touches.Length > 0)
         {
             {
                 int touchIndex = 0;
@@ -80,7 +78,7 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
                 {
                     if (this.guiText != null)
                     {
-                        if (this.guiText.HitTest(((UnityEngine.Vector3)(UnityEngine.Input.GetTouch(touchIndex).position))))
+                        if (this.guiText.HitTest(UnityEngine.Input.GetTouch(touchIndex).position))
                         {
                             if (UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Began)
                             {
@@ -88,12 +86,12 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
                             }
                             else
                             {
-                                if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, this.Focus)) & UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Ended))
+                                if (object.Equals(this.name, this.Focus) && UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Ended)
                                 {
                                     this.OptionsSelect();
                                     // Focus is cleared so a later Ended phase without a new Began
                                     // cannot select again.
-                                    this.Focus = Convert.ToString(String.Empty);
+                                    this.Focus = String.Empty;
                                 }
                             }
                         }
@@ -110,10 +108,10 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
                 this.Focus = this.name;
             }
         }
-        if (UnityEngine.Input.GetMouseButtonUp(0) && this.guiText != null && this.guiText.HitTest(UnityEngine.Input.mousePosition) && ((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, this.Focus)))
+        if (UnityEngine.Input.GetMouseButtonUp(0) && this.guiText != null && this.guiText.HitTest(UnityEngine.Input.mousePosition) && object.Equals(this.name, this.Focus))
         {
             this.OptionsSelect();
-            this.Focus = Convert.ToString(String.Empty);
+            this.Focus = String.Empty;
         }
     }
     /// <summary>
@@ -123,103 +121,103 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OptionsSelect()
     {
-        if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, Convert.ToString("Sound"))) & this.guiText.enabled))
+        if (this.name == "Sound" && this.guiText.enabled)
         {
-            if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.guiText.text, Convert.ToString("Sound: Off")))))
+            if (this.guiText.text == "Sound: Off")
             {
-                this.guiText.text = Convert.ToString("Sound: On");
-                UnityEngine.PlayerPrefs.SetString(Convert.ToString("Options_SoundEnabled"), Convert.ToString("True"));
+                this.guiText.text = "Sound: On";
+                UnityEngine.PlayerPrefs.SetString("Options_SoundEnabled", "True");
                 // AudioListener.pause pauses or resumes all audio at once.
-                UnityEngine.AudioListener.pause = (Convert.ToBoolean(false));
+                UnityEngine.AudioListener.pause = false;
             }
             else
             {
-                if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.guiText.text, Convert.ToString("Sound: On")))))
+                if (this.guiText.text == "Sound: On")
                 {
-                    this.guiText.text = Convert.ToString("Sound: Off");
-                    UnityEngine.PlayerPrefs.SetString(Convert.ToString("Options_SoundEnabled"), Convert.ToString("False"));
-                    UnityEngine.AudioListener.pause = (Convert.ToBoolean(true));
+                    this.guiText.text = "Sound: Off";
+                    UnityEngine.PlayerPrefs.SetString("Options_SoundEnabled", "False");
+                    UnityEngine.AudioListener.pause = true;
                 }
             }
             this.PlaySound();
         }
         else
         {
-            if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, Convert.ToString("Reset"))) & this.guiText.enabled))
+            if (this.name == "Reset" && this.guiText.enabled)
             {
                 this.PlaySound();
                 // GUIText positions are in viewport units, so x = -1 slides the main panel one
                 // screen width left while the reset panel moves into view.
-                iTween.MoveTo(this.guiobj.gameObject, iTween.Hash(Convert.ToString("position"), new UnityEngine.Vector3((-1), 0, 0), Convert.ToString("time"), 0.5f, Convert.ToString("easetype"), iTween.EaseType.easeOutQuad));
-                iTween.MoveTo(this.guiresetobj.gameObject, iTween.Hash(Convert.ToString("position"), new UnityEngine.Vector3(0, 0, 0), Convert.ToString("time"), 0.5f, Convert.ToString("easetype"), iTween.EaseType.easeOutQuad));
+                iTween.MoveTo(this.guiobj.gameObject, iTween.Hash("position", new UnityEngine.Vector3((-1), 0, 0), "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad));
+                iTween.MoveTo(this.guiresetobj.gameObject, iTween.Hash("position", new UnityEngine.Vector3(0, 0, 0), "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad));
             }
             else
             {
-                if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, Convert.ToString("Back"))) & this.guiText.enabled))
+                if (this.name == "Back" && this.guiText.enabled)
                 {
-                    this.LevelToLoad = Convert.ToString("MainMenu");
+                    this.LevelToLoad = "MainMenu";
                     this.FadeOut = true;
                     this.PlaySound();
                 }
                 else
                 {
-                    if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, Convert.ToString("Trajectory"))) & this.guiText.enabled))
+                    if (this.name == "Trajectory" && this.guiText.enabled)
                     {
-                        if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.guiText.text, Convert.ToString("Trajectory Path: Enabled")))))
+                        if (this.guiText.text == "Trajectory Path: Enabled")
                         {
-                            this.guiText.text = Convert.ToString("Trajectory Path: Disabled");
-                            UnityEngine.PlayerPrefs.SetString(Convert.ToString("Options_TrajectoryIndicatorEnabled"), Convert.ToString("False"));
+                            this.guiText.text = "Trajectory Path: Disabled";
+                            UnityEngine.PlayerPrefs.SetString("Options_TrajectoryIndicatorEnabled", "False");
                         }
                         else
                         {
-                            if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.guiText.text, Convert.ToString("Trajectory Path: Disabled")))))
+                            if (this.guiText.text == "Trajectory Path: Disabled")
                             {
-                                this.guiText.text = Convert.ToString("Trajectory Path: Enabled");
-                                UnityEngine.PlayerPrefs.SetString(Convert.ToString("Options_TrajectoryIndicatorEnabled"), Convert.ToString("True"));
+                                this.guiText.text = "Trajectory Path: Enabled";
+                                UnityEngine.PlayerPrefs.SetString("Options_TrajectoryIndicatorEnabled", "True");
                             }
                         }
                         this.PlaySound();
                     }
                     else
                     {
-                        if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, Convert.ToString("Tips"))) & this.guiText.enabled))
+                        if (this.name == "Tips" && this.guiText.enabled)
                         {
-                            if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.guiText.text, Convert.ToString("Loading Tips: Enabled")))))
+                            if (this.guiText.text == "Loading Tips: Enabled")
                             {
-                                this.guiText.text = Convert.ToString("Loading Tips: Disabled");
-                                UnityEngine.PlayerPrefs.SetString(Convert.ToString("Options_TipsEnabled"), Convert.ToString("False"));
+                                this.guiText.text = "Loading Tips: Disabled";
+                                UnityEngine.PlayerPrefs.SetString("Options_TipsEnabled", "False");
                             }
                             else
                             {
-                                if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.guiText.text, Convert.ToString("Loading Tips: Disabled")))))
+                                if (this.guiText.text == "Loading Tips: Disabled")
                                 {
-                                    this.guiText.text = Convert.ToString("Loading Tips: Enabled");
-                                    UnityEngine.PlayerPrefs.SetString(Convert.ToString("Options_TipsEnabled"), Convert.ToString("True"));
+                                    this.guiText.text = "Loading Tips: Enabled";
+                                    UnityEngine.PlayerPrefs.SetString("Options_TipsEnabled", "True");
                                 }
                             }
                             this.PlaySound();
                         }
                         else
                         {
-                            if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, Convert.ToString("Reset_Back"))) & this.guiText.enabled))
+                            if (this.name == "Reset_Back" && this.guiText.enabled)
                             {
                                 this.PlaySound();
-                                iTween.MoveTo(this.guiobj.gameObject, iTween.Hash(Convert.ToString("position"), new UnityEngine.Vector3(0, 0, 0), Convert.ToString("time"), 0.5f, Convert.ToString("easetype"), iTween.EaseType.easeOutQuad));
-                                iTween.MoveTo(this.guiresetobj.gameObject, iTween.Hash(Convert.ToString("position"), new UnityEngine.Vector3(1, 0, 0), Convert.ToString("time"), 0.5f, Convert.ToString("easetype"), iTween.EaseType.easeOutQuad));
+                                iTween.MoveTo(this.guiobj.gameObject, iTween.Hash("position", new UnityEngine.Vector3(0, 0, 0), "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad));
+                                iTween.MoveTo(this.guiresetobj.gameObject, iTween.Hash("position", new UnityEngine.Vector3(1, 0, 0), "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad));
                                 // The confirm label goes back to "Do it" after an earlier reset
                                 // changed it to "Reset Finished".
-                                if (UnityEngine.GameObject.Find((Convert.ToString("Reset_It"))).guiText.text != Convert.ToString("Do it"))
+                                if (UnityEngine.GameObject.Find("Reset_It").guiText.text != "Do it")
                                 {
-                                    UnityEngine.GameObject.Find((Convert.ToString("Reset_It"))).guiText.text = Convert.ToString("Do it");
+                                    UnityEngine.GameObject.Find("Reset_It").guiText.text = "Do it";
                                 }
                             }
                             else
                             {
-                                if ((((bool)UnityScript.Lang.UnityRuntimeServices.Equals(this.name, Convert.ToString("Reset_It"))) & this.guiText.enabled))
+                                if (this.name == "Reset_It" && this.guiText.enabled)
                                 {
                                     this.PlaySound();
                                     this.Reset();
-                                    this.guiText.text = Convert.ToString("Reset Finished");
+                                    this.guiText.text = "Reset Finished";
                                     // These moves use iTween's default easing over 1 second,
                                     // unlike the 0.5 s eased moves above.
                                     iTween.MoveTo(this.guiobj.gameObject, new UnityEngine.Vector3(0, 0, 0), 1f);
@@ -242,8 +240,8 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
             int level = 1;
             while ((level <= this.TotalLevels))
             {
-                UnityEngine.PlayerPrefs.DeleteKey((Convert.ToString(Convert.ToString("Level_") + level + Convert.ToString("_Time"))));
-                UnityEngine.PlayerPrefs.DeleteKey((Convert.ToString(Convert.ToString("Level_") + level + Convert.ToString("_Medal"))));
+                UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Time");
+                UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Medal");
                 level += 1;
             }
         }

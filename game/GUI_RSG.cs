@@ -71,7 +71,7 @@ public class GUI_RSG : MonoBehaviour
             {
                 // Reads the timer's formatted string rather than its float, so the value has the
                 // timer's one-decimal rounding.
-                if (GUI_Timer.GameSeconds != (string) null)
+                if (GUI_Timer.GameSeconds != null)
                     GameTime = float.Parse(GUI_Timer.GameSeconds);
                 if (!(GameTime >= 0.1f))
                 {
@@ -119,15 +119,13 @@ public class GUI_RSG : MonoBehaviour
 
             if (!GamePlayManager.PlayerAlive && CountdownStarted)
                 CountdownStarted = false;
-            if (!(GameTime <= 0) && GUI_Timer.GameSeconds != (string) null)
+            if (!(GameTime <= 0) && GUI_Timer.GameSeconds != null)
             {
                 // After zero the text fades by 0.05 alpha per OnGUI call, which may run more than
                 // once a frame.
-                var a = guiText.color.a - 0.05f;
-                var temp_13 = guiText.color;
-                (temp_13)
-                    .a = a;
-                guiText.color = temp_13;
+                var color = guiText.color;
+                color.a = guiText.color.a - 0.05f;
+                guiText.color = color;
             }
 
             if (!(GameTime <= 0) && CountdownStarted)

@@ -35,23 +35,19 @@ public class GUI_Tips : MonoBehaviour
     public virtual void OnGUI()
     {
         if (GamePlayManager.ShowVictoryScreen)
-            if (guiText.color.a != (float) 0)
+            if (guiText.color.a != 0)
             {
-                var a = guiText.color.a - 0.05f;
-                var temp_14 = guiText.color;
-                (temp_14)
-                    .a = a;
-                guiText.color = temp_14;
+                var color = guiText.color;
+                color.a = guiText.color.a - 0.05f;
+                guiText.color = color;
             }
 
         if (!(Time.time < Timer + 7))
-            if (guiText.color.a != (float) 0)
+            if (guiText.color.a != 0)
             {
-                var x = guiText.color.a - 0.05f;
-                var temp_15 = guiText.color;
-                (temp_15)
-                    .a = x;
-                guiText.color = temp_15;
+                var color = guiText.color;
+                color.a = guiText.color.a - 0.05f;
+                guiText.color = color;
             }
     }
 

@@ -101,7 +101,7 @@ public class LevelSelect_PackTile : MonoBehaviour
 								// -TotalScreens. Completed runs when the move ends.
 								iTween.FadeTo(Page, iTween.Hash("time", 0.25f, "alpha", 0, "easetype", iTween.EaseType.easeOutQuad));
 								iTween.FadeTo(TopTitle, iTween.Hash("time", 0.25f, "alpha", 0, "easetype", iTween.EaseType.easeOutQuad));
-								iTween.MoveTo(transform.root.transform.gameObject, iTween.Hash("position", new Vector3((float)(-LevelSelection_TileGen.TotalScreens), (float)0, (float)0), "time", 0.5f, "oncomplete", "Completed", "oncompletetarget", gameObject, "easetype", iTween.EaseType.easeOutQuad));
+								iTween.MoveTo(transform.root.transform.gameObject, iTween.Hash("position", new Vector3(-LevelSelection_TileGen.TotalScreens, 0, 0), "time", 0.5f, "oncomplete", "Completed", "oncompletetarget", gameObject, "easetype", iTween.EaseType.easeOutQuad));
 							}
 						}
 					}
@@ -134,7 +134,7 @@ public class LevelSelect_PackTile : MonoBehaviour
 					{
 						iTween.FadeTo(Page, iTween.Hash("time", 0.25f, "alpha", 0, "easetype", iTween.EaseType.easeOutQuad));
 						iTween.FadeTo(TopTitle, iTween.Hash("time", 0.25f, "alpha", 0, "easetype", iTween.EaseType.easeOutQuad));
-						iTween.MoveTo(transform.root.transform.gameObject, iTween.Hash("position", new Vector3((float)(-LevelSelection_TileGen.TotalScreens), (float)0, (float)0), "time", 0.5f, "oncomplete", "Completed", "oncompletetarget", gameObject, "easetype", iTween.EaseType.easeOutQuad));
+						iTween.MoveTo(transform.root.transform.gameObject, iTween.Hash("position", new Vector3(-LevelSelection_TileGen.TotalScreens, 0, 0), "time", 0.5f, "oncomplete", "Completed", "oncompletetarget", gameObject, "easetype", iTween.EaseType.easeOutQuad));
 					}
 				}
 			}
@@ -149,7 +149,7 @@ public class LevelSelect_PackTile : MonoBehaviour
 	{
 		// RangeText must be "first-last" integers, for example "1-12" for tiles 1 to 12. Without a
 		// dash, Range[1] is out of bounds.
-		Range = RangeText.ToString().Split((char)"-"[0]);
+		Range = RangeText.Split('-');
 		LSTG.ClearTiles();
 		LSTG.GenerateLevelTiles(UnityBuiltins.parseInt(Range[0]), UnityBuiltins.parseInt(Range[1]));
 	}

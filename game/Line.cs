@@ -47,7 +47,7 @@ public class Line : MonoBehaviour
 			{
 				Vector3 mousePosition = Input.mousePosition;
 				// Depth 6 places the end point 6 units in front of the camera.
-				mousePosition.z = (float)6;
+				mousePosition.z = 6;
 				endPoint = Camera.main.ScreenToWorldPoint(mousePosition);
 			}
 			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(StartTouch, " : "), endPoint));

@@ -79,11 +79,11 @@ public class Obj_MovingPlatform : MonoBehaviour
 	{
 		if (hit.gameObject.tag == "Player")
 		{
-			hit.transform.position = new Vector3((float)(transform.position.x - Offset), (float)hit.transform.position.y, (float)0);
+			hit.transform.position = new Vector3(transform.position.x - Offset, hit.transform.position.y, 0);
 		}
 		if (hit.gameObject.name == "Fuel")
 		{
-			hit.transform.position = new Vector3((float)(transform.position.x - FuelOffset), (float)hit.transform.position.y, (float)0);
+			hit.transform.position = new Vector3(transform.position.x - FuelOffset, hit.transform.position.y, 0);
 		}
 	}
 }

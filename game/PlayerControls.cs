@@ -40,15 +40,15 @@ public class PlayerControls : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        if ((Convert.ToString(UnityEngine.PlayerPrefs.GetString((Convert.ToString("Options_TrajectoryIndicatorEnabled"))))== (Convert.ToString("True"))))
+        if (UnityEngine.PlayerPrefs.GetString("Options_TrajectoryIndicatorEnabled") == "True")
         {
-            this.TrajectoryIndicatorEnabled = (Convert.ToBoolean((Convert.ToBoolean(true))));
+            this.TrajectoryIndicatorEnabled = true;
         }
         else
         {
-            if ((Convert.ToString(UnityEngine.PlayerPrefs.GetString((Convert.ToString("Options_TrajectoryIndicatorEnabled"))))== (Convert.ToString("False"))))
+            if (UnityEngine.PlayerPrefs.GetString("Options_TrajectoryIndicatorEnabled") == "False")
             {
-                this.TrajectoryIndicatorEnabled = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                this.TrajectoryIndicatorEnabled = false;
             }
         }
     }
@@ -59,7 +59,7 @@ public class PlayerControls : UnityEngine.MonoBehaviour
         this.ScreenWidth = UnityEngine.Screen.width;
         this.ScreenHeight = UnityEngine.Screen.height;
         // With multi-touch off, only touch 0 is handled below.
-        UnityEngine.Input.multiTouchEnabled = (Convert.ToBoolean((Convert.ToBoolean(false))));
+        UnityEngine.Input.multiTouchEnabled = false;
     }
     public virtual void Update()
     {
@@ -67,22 +67,22 @@ public class PlayerControls : UnityEngine.MonoBehaviour
         // found.
         if ((UnityEngine.Camera.main!= null & this.lineRenderer== null))
         {
-            this.lineRenderer = (((UnityEngine.LineRenderer)(UnityEngine.Camera.main.GetComponent((Convert.ToString("LineRenderer")))) as UnityEngine.LineRenderer));
+            this.lineRenderer = (UnityEngine.LineRenderer)UnityEngine.Camera.main.GetComponent("LineRenderer");
         }
         // Touch input is ignored after Victory.
-        if ((((System.Array)(UnityEngine.Input.touches)).Length > 0 && !GamePlayManager.Victory))
+        if ((UnityEngine.Input.touches.Length > 0 && !GamePlayManager.Victory))
         {
             if ((UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began))
             {
-                UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(((UnityEngine.Vector3)(UnityEngine.Input.GetTouch(0).position)));
+                UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.GetTouch(0).position);
                 UnityEngine.RaycastHit info = default(UnityEngine.RaycastHit);
                 // Aiming starts only if the touch hits the ball or its touch-zone collider.
-                if ((UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == (Convert.ToString("Player"))) || (info.transform.name == (Convert.ToString("PlayerTouchZone"))))))
+                if ((UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == "Player") || (info.transform.name == "PlayerTouchZone"))))
                 {
                     // The drag is measured from the ball's screen position, not from where the
                     // finger landed.
-                    this.StartTouch = ((UnityEngine.Vector2)(UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position)));
-                    PlayerControls.Aiming = (Convert.ToBoolean((Convert.ToBoolean(true))));
+                    this.StartTouch = UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position);
+                    PlayerControls.Aiming = true;
                     if (this.TrajectoryIndicatorEnabled)
                     {
                         this.LineStart = this.transform.position;
@@ -99,17 +99,17 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                         {
                             // ScreenToWorldPoint uses z as the distance from the camera, so the
                             // line end is projected 6.5 units in front of it.
-                            this.LineEnd = new UnityEngine.Vector3(UnityEngine.Input.GetTouch(0).position.x, UnityEngine.Input.GetTouch(0).position.y, (Convert.ToSingle((Convert.ToSingle(6.5f)))));
+                            this.LineEnd = new UnityEngine.Vector3(UnityEngine.Input.GetTouch(0).position.x, UnityEngine.Input.GetTouch(0).position.y, 6.5f);
                             this.LineEnd = UnityEngine.Camera.main.ScreenToWorldPoint(this.LineEnd);
-                            this.DrawLine = (Convert.ToBoolean((Convert.ToBoolean(true))));
-                            this.lineRenderer.enabled = (Convert.ToBoolean((Convert.ToBoolean(true))));
+                            this.DrawLine = true;
+                            this.lineRenderer.enabled = true;
                         }
                         else
                         {
-                            this.lineRenderer.enabled = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                            this.lineRenderer.enabled = false;
                             this.lineRenderer.SetPosition(0, UnityEngine.Vector3.zero);
                             this.lineRenderer.SetPosition(1, UnityEngine.Vector3.zero);
-                            this.DrawLine = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                            this.DrawLine = false;
                         }
                     }
                 }
@@ -118,11 +118,10 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                     if (((UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended && PlayerControls.Aiming)))
                     {
                         this.EndTouch = UnityEngine.Input.GetTouch(0).position;
-                        // The angle is in radians from Atan2(dy, dx). The divisions by 1 leave the
-                        // values unchanged.
-                        this.AimAngle = Convert.ToSingle(Convert.ToSingle(UnityEngine.Mathf.Atan2((Convert.ToSingle(((this.EndTouch.y - this.StartTouch.y)))) / Convert.ToSingle(1), (Convert.ToSingle(((this.EndTouch.x - this.StartTouch.x)))) / Convert.ToSingle(1)) / Convert.ToSingle(1)));
+                        // The angle is in radians from Atan2(dy, dx).
+                        this.AimAngle = UnityEngine.Mathf.Atan2(this.EndTouch.y - this.StartTouch.y, this.EndTouch.x - this.StartTouch.x);
                         this.AimDistance = UnityEngine.Vector2.Distance(this.StartTouch, this.EndTouch);
-                        PlayerControls.Aiming = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                        PlayerControls.Aiming = false;
                         // While the player is locked, the aim is still consumed and reset, but
                         // nothing is launched.
                         if ((GamePlayManager.PlayerLocked == false))
@@ -130,27 +129,27 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                             // Horizontal velocity opposes the drag and vertical follows it. On
                             // 800x480, dragging 150 px straight right gives (-10, 0, 0). On
                             // 1600x960 the same result needs a 300 px drag.
-                            this.rigidbody.velocity = new UnityEngine.Vector3(((-this.AimDistance) / 15 * UnityEngine.Mathf.Cos(this.AimAngle)) / (this.ScreenWidth / 800), (this.AimDistance / 15 * UnityEngine.Mathf.Sin(this.AimAngle)) / (this.ScreenHeight / 480), Convert.ToSingle(Convert.ToSingle(0)));
+                            this.rigidbody.velocity = new UnityEngine.Vector3(((-this.AimDistance) / 15 * UnityEngine.Mathf.Cos(this.AimAngle)) / (this.ScreenWidth / 800), (this.AimDistance / 15 * UnityEngine.Mathf.Sin(this.AimAngle)) / (this.ScreenHeight / 480), 0);
                             if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.rigidbody.velocity, 0))
                             {
                                 // A random pitch between 0.75 and 1.25 varies the launch sound.
-                                this.audio.pitch = UnityEngine.Random.Range((Convert.ToSingle((Convert.ToSingle(0.75f)))), (Convert.ToSingle((Convert.ToSingle(1.25f)))));
+                                this.audio.pitch = UnityEngine.Random.Range(0.75f, 1.25f);
                                 this.audio.Play();
                             }
                         }
                         if (this.TrajectoryIndicatorEnabled)
                         {
-                            this.lineRenderer.enabled = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                            this.lineRenderer.enabled = false;
                             this.lineRenderer.SetPosition(0, UnityEngine.Vector3.zero);
                             this.lineRenderer.SetPosition(1, UnityEngine.Vector3.zero);
-                            this.DrawLine = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                            this.DrawLine = false;
                         }
                         // The drag state is cleared so the next press starts fresh.
-                        this.EndTouch = new UnityEngine.Vector2((Convert.ToSingle((Convert.ToSingle(0)))), (Convert.ToSingle(Convert.ToSingle(0))));
-                        this.StartTouch = new UnityEngine.Vector2((Convert.ToSingle((Convert.ToSingle(0)))), (Convert.ToSingle(Convert.ToSingle(0))));
-                        this.AimDistance = ((int)(Convert.ToInt32(0)));
-                        this.AimAngle = Convert.ToSingle(Convert.ToSingle(0));
-                        this.Down = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                        this.EndTouch = new UnityEngine.Vector2(0, 0);
+                        this.StartTouch = new UnityEngine.Vector2(0, 0);
+                        this.AimDistance = 0;
+                        this.AimAngle = 0;
+                        this.Down = false;
                     }
                 }
             }
@@ -163,73 +162,73 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                 ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
             }
             UnityEngine.RaycastHit info = default(UnityEngine.RaycastHit);
-            if ((UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == (Convert.ToString("Player"))) || (info.transform.name == (Convert.ToString("PlayerTouchZone"))))))
+            if ((UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == "Player") || (info.transform.name == "PlayerTouchZone"))))
             {
                 // Down latches, so LineStart is set once per press and the line only draws after
                 // the cursor has touched the ball.
                 if ((this.TrajectoryIndicatorEnabled == true && this.Down == false))
                 {
                     this.LineStart = this.transform.position;
-                    this.Down = (Convert.ToBoolean((Convert.ToBoolean(true))));
+                    this.Down = true;
                 }
                 // While the cursor stays over the ball, the start point and Aiming are refreshed
                 // every frame.
-                this.StartTouch = ((UnityEngine.Vector2)(UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position)));
-                PlayerControls.Aiming = (Convert.ToBoolean((Convert.ToBoolean(true))));
+                this.StartTouch = UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position);
+                PlayerControls.Aiming = true;
             }
             if ((this.Down && this.TrajectoryIndicatorEnabled))
             {
-                if ((UnityEngine.Vector2.Distance(this.StartTouch, ((UnityEngine.Vector2)(UnityEngine.Input.mousePosition)))!= 0))
+                if ((UnityEngine.Vector2.Distance(this.StartTouch, UnityEngine.Input.mousePosition)!= 0))
                 {
-                    this.LineEnd = new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, (Convert.ToSingle((Convert.ToSingle(6.5f)))));
+                    this.LineEnd = new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, 6.5f);
                     this.LineEnd = UnityEngine.Camera.main.ScreenToWorldPoint(this.LineEnd);
-                    this.DrawLine = (Convert.ToBoolean((Convert.ToBoolean(true))));
-                    this.lineRenderer.enabled = (Convert.ToBoolean((Convert.ToBoolean(true))));
+                    this.DrawLine = true;
+                    this.lineRenderer.enabled = true;
                 }
                 else
                 {
-                    this.lineRenderer.enabled = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                    this.lineRenderer.enabled = false;
                     this.lineRenderer.SetPosition(0, UnityEngine.Vector3.zero);
                     this.lineRenderer.SetPosition(1, UnityEngine.Vector3.zero);
-                    this.DrawLine = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                    this.DrawLine = false;
                 }
             }
         }
         // Once aiming has begun, releasing anywhere launches.
         if ((UnityEngine.Input.GetMouseButtonUp(0) && PlayerControls.Aiming))
         {
-            this.EndTouch = ((UnityEngine.Vector2)(UnityEngine.Input.mousePosition));
-            this.AimAngle = Convert.ToSingle(Convert.ToSingle(UnityEngine.Mathf.Atan2((Convert.ToSingle(((this.EndTouch.y - this.StartTouch.y)))) / Convert.ToSingle(1), (Convert.ToSingle(((this.EndTouch.x - this.StartTouch.x)))) / Convert.ToSingle(1)) / Convert.ToSingle(1)));
+            this.EndTouch = UnityEngine.Input.mousePosition;
+            this.AimAngle = UnityEngine.Mathf.Atan2(this.EndTouch.y - this.StartTouch.y, this.EndTouch.x - this.StartTouch.x);
             this.AimDistance = UnityEngine.Vector2.Distance(this.StartTouch, this.EndTouch);
-            PlayerControls.Aiming = (Convert.ToBoolean((Convert.ToBoolean(false))));
+            PlayerControls.Aiming = false;
             if ((GamePlayManager.PlayerLocked == false))
             {
-                this.rigidbody.velocity = new UnityEngine.Vector3(((-this.AimDistance) / 15 * UnityEngine.Mathf.Cos(this.AimAngle)) / (this.ScreenWidth / 800), (this.AimDistance / 15 * UnityEngine.Mathf.Sin(this.AimAngle)) / (this.ScreenHeight / 480), Convert.ToSingle(Convert.ToSingle(0)));
+                this.rigidbody.velocity = new UnityEngine.Vector3(((-this.AimDistance) / 15 * UnityEngine.Mathf.Cos(this.AimAngle)) / (this.ScreenWidth / 800), (this.AimDistance / 15 * UnityEngine.Mathf.Sin(this.AimAngle)) / (this.ScreenHeight / 480), 0);
                 if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.rigidbody.velocity, 0))
                 {
-                    this.audio.pitch = UnityEngine.Random.Range((Convert.ToSingle((Convert.ToSingle(0.75f)))), (Convert.ToSingle((Convert.ToSingle(1.25f)))));
+                    this.audio.pitch = UnityEngine.Random.Range(0.75f, 1.25f);
                     this.audio.Play();
                 }
             }
             if (this.TrajectoryIndicatorEnabled)
             {
-                this.lineRenderer.enabled = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                this.lineRenderer.enabled = false;
                 this.lineRenderer.SetPosition(0, UnityEngine.Vector3.zero);
                 this.lineRenderer.SetPosition(1, UnityEngine.Vector3.zero);
-                this.DrawLine = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                this.DrawLine = false;
             }
-            this.EndTouch = new UnityEngine.Vector2((Convert.ToSingle((Convert.ToSingle(0)))), (Convert.ToSingle(Convert.ToSingle(0))));
-            this.StartTouch = new UnityEngine.Vector2((Convert.ToSingle((Convert.ToSingle(0)))), (Convert.ToSingle(Convert.ToSingle(0))));
-            this.AimDistance = ((int)(Convert.ToInt32(0)));
-            this.AimAngle = Convert.ToSingle(Convert.ToSingle(0));
-            this.Down = (Convert.ToBoolean((Convert.ToBoolean(false))));
+            this.EndTouch = new UnityEngine.Vector2(0, 0);
+            this.StartTouch = new UnityEngine.Vector2(0, 0);
+            this.AimDistance = 0;
+            this.AimAngle = 0;
+            this.Down = false;
         }
         if (this.TrajectoryIndicatorEnabled)
         {
             // The line is hidden every frame while not aiming or after Victory.
             if ((GamePlayManager.Victory== true || PlayerControls.Aiming== false))
             {
-                this.lineRenderer.enabled = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                this.lineRenderer.enabled = false;
                 this.lineRenderer.SetPosition(0, UnityEngine.Vector3.zero);
                 this.lineRenderer.SetPosition(1, UnityEngine.Vector3.zero);
             }
@@ -238,8 +237,8 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                 // The line start follows the ball's current position, and both ends are flattened
                 // to z = 0.
                 this.LineStart = this.transform.position;
-                this.lineRenderer.SetPosition(0, new UnityEngine.Vector3(this.LineStart.x, this.LineStart.y, (Convert.ToSingle((Convert.ToSingle(0))))));
-                this.lineRenderer.SetPosition(1, new UnityEngine.Vector3(this.LineEnd.x, this.LineEnd.y, (Convert.ToSingle((Convert.ToSingle(0))))));
+                this.lineRenderer.SetPosition(0, new UnityEngine.Vector3(this.LineStart.x, this.LineStart.y, 0));
+                this.lineRenderer.SetPosition(1, new UnityEngine.Vector3(this.LineEnd.x, this.LineEnd.y, 0));
             }
         }
     }

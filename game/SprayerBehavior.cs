@@ -20,7 +20,7 @@ public class SprayerBehavior : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         // A ParticleSystem on the same object is required. Start throws without one.
-        this.PS = ((UnityEngine.ParticleSystem)(this.gameObject.GetComponent((Convert.ToString("ParticleSystem")))));
+        this.PS = (UnityEngine.ParticleSystem)this.gameObject.GetComponent("ParticleSystem");
     }
     public virtual void Start()
     {
@@ -47,7 +47,7 @@ public class SprayerBehavior : UnityEngine.MonoBehaviour
                 {
                     this.PS.Play();
                 }
-                if ((RuntimeServices.ToBool(this.Timed) && !(UnityEngine.Time.time < (Convert.ToSingle((Convert.ToSingle(this.Timer + this.Interval)))))))
+                if ((RuntimeServices.ToBool(this.Timed) && !(UnityEngine.Time.time < this.Timer + this.Interval)))
                 {
                     if ((this.PS.isStopped && GamePlayManager.PlayerLocked== false))
                     {
@@ -61,7 +61,7 @@ public class SprayerBehavior : UnityEngine.MonoBehaviour
                         }
                     }
                     // The interval restarts from each toggle.
-                    this.Timer = (Convert.ToSingle((Convert.ToSingle(UnityEngine.Time.time))));
+                    this.Timer = UnityEngine.Time.time;
                 }
             }
         }

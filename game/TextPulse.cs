@@ -17,35 +17,31 @@ public class TextPulse : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // Alpha steps by 0.1 every 0.05 s.
-        if (((bool)(!(UnityEngine.Time.time < (Convert.ToSingle(IntervalTimer + Interval)))))) {
-            if (((bool)(FadingOut))) {
-                float fadedAlpha = (this.transform.guiText.color.a - 0.1f);
-                UnityEngine.Color currentColor = this.transform.guiText.color;
-                UnityEngine.Color fadedColor = currentColor;
-                fadedColor.a = System.Convert.ToSingle(fadedAlpha);
+        if (!(UnityEngine.Time.time < IntervalTimer + Interval)) {
+            if (FadingOut) {
+                UnityEngine.Color fadedColor = this.transform.guiText.color;
+                fadedColor.a = this.transform.guiText.color.a - 0.1f;
                 this.transform.guiText.color = fadedColor;
             }
             else
             {
                 if (!FadingOut) {
-                    float raisedAlpha = (this.transform.guiText.color.a + 0.1f);
-                    UnityEngine.Color baseColor = this.transform.guiText.color;
-                    UnityEngine.Color raisedColor = baseColor;
-                    raisedColor.a = System.Convert.ToSingle(raisedAlpha);
+                    UnityEngine.Color raisedColor = this.transform.guiText.color;
+                    raisedColor.a = this.transform.guiText.color.a + 0.1f;
                     this.transform.guiText.color = raisedColor;
                 }
             }
             // At or below 0.4 alpha starts rising, and at or above 1 it starts falling. That is
             // about six steps, roughly 0.3 s, each way.
             if (!(this.transform.guiText.color.a > 0.4f)) {
-                this.FadingOut = (Convert.ToBoolean((Convert.ToBoolean(false))));
+                this.FadingOut = false;
             }
             else {
                 if ((!(this.transform.guiText.color.a < 1.0f))) {
-                    this.FadingOut = (Convert.ToBoolean((Convert.ToBoolean(true))));
+                    this.FadingOut = true;
                 }
             }
-            this.IntervalTimer = (Convert.ToSingle((Convert.ToSingle(UnityEngine.Time.time))));
+            this.IntervalTimer = UnityEngine.Time.time;
         }
     }
     public virtual void Main()
