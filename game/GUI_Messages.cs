@@ -27,13 +27,12 @@ public class GUI_Messages : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        var value = true;
         // Unlocking the player clears the death-message flag, so the message lasts only while the
         // player is locked.
         if (!GamePlayManager.PlayerLocked)
             GamePlayManager.ShowDeathMsg = false;
         if (GamePlayManager.GameActive)
-            if (GamePlayManager.ShowDeathMsg == value)
+            if (GamePlayManager.ShowDeathMsg)
                 ShowDeathMsg();
             else if (GamePlayManager.Victory)
                 guiText.enabled = false;

@@ -118,12 +118,12 @@ public class GUI_Tutorial : MonoBehaviour
                             var enumerator2 = UnityRuntimeServices.GetEnumerator(GUIs.transform);
                             while (enumerator2.MoveNext())
                             {
-                                object r = enumerator2.Current;
-                                if (!(r is Transform))
-                                    r = RuntimeServices.Coerce(r, typeof(Transform));
-                                var c = (Transform) r;
-                                c.gameObject.guiText.enabled = true;
-                                UnityRuntimeServices.Update(enumerator2, c);
+                                object item = enumerator2.Current;
+                                if (!(item is Transform))
+                                    item = RuntimeServices.Coerce(item, typeof(Transform));
+                                var child = (Transform) item;
+                                child.gameObject.guiText.enabled = true;
+                                UnityRuntimeServices.Update(enumerator2, child);
                             }
 
                             TutorialCounter++;
@@ -149,12 +149,12 @@ public class GUI_Tutorial : MonoBehaviour
                 var enumerator = UnityRuntimeServices.GetEnumerator(GUIs.transform);
                 while (enumerator.MoveNext())
                 {
-                    object r = enumerator.Current;
-                    if (!(r is Transform))
-                        r = RuntimeServices.Coerce(r, typeof(Transform));
-                    var t = (Transform) r;
-                    t.gameObject.guiText.enabled = true;
-                    UnityRuntimeServices.Update(enumerator, t);
+                    object item = enumerator.Current;
+                    if (!(item is Transform))
+                        item = RuntimeServices.Coerce(item, typeof(Transform));
+                    var child = (Transform) item;
+                    child.gameObject.guiText.enabled = true;
+                    UnityRuntimeServices.Update(enumerator, child);
                 }
 
                 TutorialCounter++;

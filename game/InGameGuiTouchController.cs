@@ -44,7 +44,6 @@ public class InGameGuiTouchController : MonoBehaviour
 
     public void Update()
     {
-    		var active = true;
         if (FadeOut)
         {
             LoadingLevel = true;
@@ -82,7 +81,7 @@ public class InGameGuiTouchController : MonoBehaviour
 			else if(Input.GetTouch(0).phase == TouchPhase.Ended) 
 			{
 				// Buttons
-            if (name == GUI_Timer.name && guiText.enabled && object.Equals(Focus, GUI_Timer.name) && GamePlayManager.GameActive == active)
+            if (name == GUI_Timer.name && guiText.enabled && object.Equals(Focus, GUI_Timer.name) && GamePlayManager.GameActive)
             {
                 audio.Play();
                 GamePlayManager.PlayerAlive = false;
@@ -157,7 +156,7 @@ public class InGameGuiTouchController : MonoBehaviour
         if (Input.GetMouseButtonUp(0) && guiText.HitTest(Input.mousePosition))
         {
             // Buttons
-            if (name == GUI_Timer.name && guiText.enabled && object.Equals(Focus, GUI_Timer.name) && GamePlayManager.GameActive == active)
+            if (name == GUI_Timer.name && guiText.enabled && object.Equals(Focus, GUI_Timer.name) && GamePlayManager.GameActive)
             {
                 audio.Play();
                 GamePlayManager.PlayerAlive = false;

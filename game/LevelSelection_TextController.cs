@@ -49,10 +49,9 @@ public class LevelSelection_TextController : MonoBehaviour
             {
                 // At 0.025 per frame, alpha goes from 0 to 1 in 40 frames, about two-thirds of a
                 // second at 60 fps.
-                float _tempFloat = Overlay.guiTexture.color.a + 0.025f;
-                Color _color = Overlay.guiTexture.color;
-                _color.a = _tempFloat;
-                Overlay.guiTexture.color = _color;
+                Color overlayColor = Overlay.guiTexture.color;
+                overlayColor.a = Overlay.guiTexture.color.a + 0.025f;
+                Overlay.guiTexture.color = overlayColor;
             }
         }
         // On Android the back button arrives as Escape.

@@ -34,10 +34,9 @@ public class LevelSelection_TextureTouch : MonoBehaviour
                 }
                 else
                 {
-                    float _tempFloat = Overlay.guiTexture.color.a + 0.025f;
-                    Color _color = Overlay.guiTexture.color;
-                    _color.a = _tempFloat;
-                    Overlay.guiTexture.color = _color;
+                    Color overlayColor = Overlay.guiTexture.color;
+                    overlayColor.a = Overlay.guiTexture.color.a + 0.025f;
+                    Overlay.guiTexture.color = overlayColor;
                 }
             }
         }

@@ -154,10 +154,6 @@ public class LevelSelection_TileGen : MonoBehaviour
             SlideCompleted = true;
         }
 
-        float rightX = default(float);
-        Vector3 rightPosition = default(Vector3);
-        float leftX = default(float);
-        Vector3 leftPosition = default(Vector3);
         // Only the first touch drives the scroller, and only while it is over this object's
         // guiTexture.
         if (Input.touches.Length > 0)
@@ -181,9 +177,8 @@ public class LevelSelection_TileGen : MonoBehaviour
                         if (!(CurrentPos.x <= LastPos.x))
                         {
                             Sliding = true;
-                            rightX = transform.position.x + (MoveDistance / ScreenWidth);
-                            rightPosition = transform.position;
-                            rightPosition.x = rightX;
+                            Vector3 rightPosition = transform.position;
+                            rightPosition.x = transform.position.x + (MoveDistance / ScreenWidth);
                             transform.position = rightPosition;
                             LastPos = Input.GetTouch(0).position;
                         }
@@ -191,9 +186,8 @@ public class LevelSelection_TileGen : MonoBehaviour
                             if (!(CurrentPos.x >= LastPos.x))
                             {
                                 Sliding = true;
-                                leftX = transform.position.x + (MoveDistance / ScreenWidth);
-                                leftPosition = transform.position;
-                                leftPosition.x = leftX;
+                                Vector3 leftPosition = transform.position;
+                                leftPosition.x = transform.position.x + (MoveDistance / ScreenWidth);
                                 transform.position = leftPosition;
                                 LastPos = Input.GetTouch(0).position;
                             }
@@ -537,13 +531,12 @@ public class LevelSelection_TileGen : MonoBehaviour
     /// </summary>
     public virtual void ClearTiles()
     {
-        Transform child = default(Transform);
         IEnumerator children = UnityRuntimeServices.GetEnumerator(
             transform);
         while (children.MoveNext())
         {
             object item = children.Current;
-            child = (Transform)RuntimeServices.Coerce(item, typeof(Transform));
+            Transform child = (Transform)RuntimeServices.Coerce(item, typeof(Transform));
             UnityEngine.Object.Destroy(child.gameObject);
             UnityRuntimeServices.Update(children, child);
         }
@@ -630,13 +623,11 @@ public class LevelSelection_TileGen : MonoBehaviour
             // holds 15 or fewer scenes. That is taken as the free edition.
             if (Application.levelCount <= 15 && i > 1)
             {
-                float rangeAlpha = 0.1F;
                 Color rangeColor = PackRangeGO.guiText.color;
-                rangeColor.a = rangeAlpha;
+                rangeColor.a = 0.1F;
                 PackRangeGO.guiText.color = rangeColor;
-                float titleAlpha = 0.1F;
                 Color titleColor = PackTitleGO.guiText.color;
-                titleColor.a = titleAlpha;
+                titleColor.a = 0.1F;
                 PackTitleGO.guiText.color = titleColor;
                 BuyGO.guiText.enabled = true;
             }
@@ -656,9 +647,8 @@ public class LevelSelection_TileGen : MonoBehaviour
                     ScreenHeight - (ScreenHeight / 3.2F));
                 // CurrentScreen is -TotalScreens, so the view starts fully off screen to the left
                 // and eases to x = 0.
-                float startX = CurrentScreen;
                 Vector3 startPosition = this.transform.position;
-                startPosition.x = startX;
+                startPosition.x = CurrentScreen;
                 transform.position = startPosition;
                 iTween.MoveTo(
                     transform.gameObject,

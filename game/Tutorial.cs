@@ -52,24 +52,20 @@ public class Tutorial : MonoBehaviour
         GUI_L.guiText.pixelOffset = new Vector2(ScreenWidth / 80, ScreenHeight / 2);
         GUI_R.guiText.fontSize = (int)(ScreenHeight / 5);
         GUI_R.guiText.pixelOffset = new Vector2(ScreenWidth - ScreenWidth / 80, ScreenHeight / 2);
-        float _f = ScreenWidth / 16;
         // Rect is a struct, so the inset is copied, edited and written back. A and B both end up
         // as squares ScreenWidth/16 wide, 50 px on an 800 px screen.
-        Rect r = TouchA.guiTexture.pixelInset;
-        r.width = _f;
-        TouchA.guiTexture.pixelInset = r;
-        _f = ScreenWidth / 16;
-        r = TouchA.guiTexture.pixelInset;
-        r.height = _f;
-        TouchA.guiTexture.pixelInset = r;
-        _f = ScreenWidth / 16;
-        r = TouchB.guiTexture.pixelInset;
-        r.width = _f;
-        TouchB.guiTexture.pixelInset = r;
-        _f = ScreenWidth / 16;
-        r = TouchB.guiTexture.pixelInset;
-        r.height = _f;
-        TouchB.guiTexture.pixelInset = r;
+        Rect inset = TouchA.guiTexture.pixelInset;
+        inset.width = ScreenWidth / 16;
+        TouchA.guiTexture.pixelInset = inset;
+        inset = TouchA.guiTexture.pixelInset;
+        inset.height = ScreenWidth / 16;
+        TouchA.guiTexture.pixelInset = inset;
+        inset = TouchB.guiTexture.pixelInset;
+        inset.width = ScreenWidth / 16;
+        TouchB.guiTexture.pixelInset = inset;
+        inset = TouchB.guiTexture.pixelInset;
+        inset.height = ScreenWidth / 16;
+        TouchB.guiTexture.pixelInset = inset;
     }
 
     public virtual void Update()
