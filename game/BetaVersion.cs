@@ -13,13 +13,13 @@ using UnityScript.Lang;
 [Serializable]
 public class BetaVersion : MonoBehaviour
 {
-    private string ad = default(string);
+    private string CurrentVersion = default(string);
     private object PulledText = default(object);
     private bool NewVersion = false;
 
     public BetaVersion()
     {
-        ad = "BETA_V0.0.3";
+        CurrentVersion = "BETA_V0.0.3";
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ public class BetaVersion : MonoBehaviour
         PulledText = RuntimeServices.Coerce(www.text, typeof(object));
         // Any non-empty reply that differs from the built-in tag counts as a newer build. There is
         // no ordering check, so an older tag also triggers the prompt.
-        if (!RuntimeServices.EqualityOperator(ad, PulledText)
+        if (!RuntimeServices.EqualityOperator(CurrentVersion, PulledText)
             && !RuntimeServices.EqualityOperator(PulledText, string.Empty))
         {
             NewVersion = true;
@@ -45,7 +45,7 @@ public class BetaVersion : MonoBehaviour
         }
         else
         {
-            transform.guiText.text = ad;
+            transform.guiText.text = CurrentVersion;
             // Only when no newer build is offered are the menu's root children all re-enabled.
             IEnumerator rootChildren = UnityRuntimeServices.GetEnumerator(
                 transform.root);

@@ -21,7 +21,7 @@ public class FadeIn : MonoBehaviour
 	/// Set once the fade has finished. Every fade step checks it, so the fade runs only once per
 	/// level.
 	/// </summary>
-	public bool r;
+	public bool FadeFinished;
 
 	public bool TextFadeIn;
 
@@ -117,15 +117,15 @@ public class FadeIn : MonoBehaviour
 		{
 			// The overlay loses 0.025 alpha per frame, so it clears from 1 in 40 frames. The >= 0
 			// test allows one step below zero.
-			if (Overlay.guiTexture.color.a >= 0 && !r)
+			if (Overlay.guiTexture.color.a >= 0 && !FadeFinished)
 			{
 				Color overlayColor = Overlay.guiTexture.color;
 				overlayColor.a = Overlay.guiTexture.color.a - 0.025f;
 				Overlay.guiTexture.color = overlayColor;
 			}
-			if (Overlay.guiTexture.color.a <= 0 && !r)
+			if (Overlay.guiTexture.color.a <= 0 && !FadeFinished)
 			{
-				r = true;
+				FadeFinished = true;
 			}
 		}
 		else
@@ -149,13 +149,13 @@ public class FadeIn : MonoBehaviour
 				}
 			}
 			// The overlay and the tip fade out together only once TipsToDisplay has been cleared.
-			if (Overlay.guiTexture.color.a >= 0 && !r && !TipsToDisplay)
+			if (Overlay.guiTexture.color.a >= 0 && !FadeFinished && !TipsToDisplay)
 			{
 				Color overlayColor = Overlay.guiTexture.color;
 				overlayColor.a = Overlay.guiTexture.color.a - 0.025f;
 				Overlay.guiTexture.color = overlayColor;
 			}
-			if (GUI_Tips.guiText.color.a >= 0 && !r && !TipsToDisplay)
+			if (GUI_Tips.guiText.color.a >= 0 && !FadeFinished && !TipsToDisplay)
 			{
 				Color tipsColor = GUI_Tips.guiText.color;
 				tipsColor.a = GUI_Tips.guiText.color.a - 0.025f;
@@ -164,9 +164,9 @@ public class FadeIn : MonoBehaviour
 			// When both are gone, the level timer restarts so the fade time is not counted.
 			if (Overlay.guiTexture.color.a <= 0)
 			{
-				if (GUI_Tips.guiText.color.a <= 0 && !TipsToDisplay && !r)
+				if (GUI_Tips.guiText.color.a <= 0 && !TipsToDisplay && !FadeFinished)
 				{
-					r = true;
+					FadeFinished = true;
 					GUI_Timers.guiText.text = string.Empty;
 					GUI_Timers.guiText.enabled = false;
 					GamePlayManager.ResetTime = Time.time;

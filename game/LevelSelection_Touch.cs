@@ -40,24 +40,24 @@ public class LevelSelection_Touch : MonoBehaviour
 		if (Input.touches.Length > 0)
 		{
 			// Every touch over this texture is handled, and all of them share one StartPos.
-			for (int num = 0; num < Input.touchCount; num++)
+			for (int i = 0; i < Input.touchCount; i++)
 			{
-				if (guiTexture.HitTest(Input.GetTouch(num).position))
+				if (guiTexture.HitTest(Input.GetTouch(i).position))
 				{
-					if (Input.GetTouch(num).phase == TouchPhase.Began)
+					if (Input.GetTouch(i).phase == TouchPhase.Began)
 					{
-						Focus = transform.transform.name;
-						StartPos = Input.GetTouch(num).position;
+						Focus = transform.name;
+						StartPos = Input.GetTouch(i).position;
 						CurrentPos = StartPos;
 					}
-					else if (Input.GetTouch(num).phase == TouchPhase.Moved)
+					else if (Input.GetTouch(i).phase == TouchPhase.Moved)
 					{
 						Dragging = true;
-						if (Input.GetTouch(num).position != CurrentPos)
+						if (Input.GetTouch(i).position != CurrentPos)
 						{
 							// The part of the swipe made since the last event.
-							float step = (CurrentPos.x - Input.GetTouch(num).position.x) / Screen.width;
-							CurrentPos = Input.GetTouch(num).position;
+							float step = (CurrentPos.x - Input.GetTouch(i).position.x) / Screen.width;
+							CurrentPos = Input.GetTouch(i).position;
 							// The swipe length as a fraction of screen width, measured from the
 							// start, and positive when swiping left.
 							MoveDistance = (StartPos.x - CurrentPos.x) / Screen.width;
@@ -83,7 +83,7 @@ public class LevelSelection_Touch : MonoBehaviour
 							}
 						}
 					}
-					else if (Input.GetTouch(num).phase == TouchPhase.Ended)
+					else if (Input.GetTouch(i).phase == TouchPhase.Ended)
 					{
 						Dragging = false;
 						// Release acts only when the parent's LevelText is not "Locked". Otherwise

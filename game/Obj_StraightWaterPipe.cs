@@ -42,13 +42,13 @@ public class Obj_StraightWaterPipe : MonoBehaviour
 				{
 				    PS.Play();
 				    audio.Play();
-				    iTween.AudioTo(gameObject.transform.gameObject, 1, 1, 1);
+				    iTween.AudioTo(gameObject, 1, 1, 1);
 					PSisPlaying = true;
 				}
 				else if(PSisPlaying)
 				{
 					PS.Stop();
-					iTween.AudioTo(gameObject.transform.gameObject, 0, 1, 1);
+					iTween.AudioTo(gameObject, 0, 1, 1);
 					PSisPlaying = false;
 				}
 				Timer = Time.time;

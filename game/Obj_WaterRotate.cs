@@ -12,7 +12,7 @@ public class Obj_WaterRotate : MonoBehaviour
 	public bool ContRotation;
 	public float ContRate;
 	
-	private Quaternion StartPosition;
+	private Quaternion StartRotation;
 	
 	private ParticleSystem PS;
 	public GameObject WaterSplash;
@@ -25,7 +25,7 @@ public class Obj_WaterRotate : MonoBehaviour
 	public virtual void Start (){
 		// The parent's rotation is saved so a reset or hit can put the sprayer back where it
 		// began.
-		StartPosition = transform.parent.transform.rotation;
+		StartRotation = transform.parent.transform.rotation;
 		PS.Stop();
 	}
 	
@@ -40,7 +40,7 @@ public class Obj_WaterRotate : MonoBehaviour
 			audio.Stop();
 			if(Rotates)
 				OneWay = false;
-			transform.parent.transform.rotation = StartPosition;
+			transform.parent.transform.rotation = StartRotation;
 		}
 
 		else if (!GamePlayManager.PlayerLocked)
@@ -51,7 +51,7 @@ public class Obj_WaterRotate : MonoBehaviour
 	    	if(!audio.isPlaying)
 	    	{
 	    		audio.Play();
-	    		iTween.AudioTo(gameObject.transform.gameObject, 1, 1, 1);
+	    		iTween.AudioTo(gameObject, 1, 1, 1);
 	    	}
 	    	
 			if(ContRotation)
@@ -100,7 +100,7 @@ public class Obj_WaterRotate : MonoBehaviour
             Instantiate(WaterSplash, new Vector3(hit.transform.position.x, hit.transform.position.y, hit.transform.position.z), new Quaternion(0.0f, 0.0f, 0.0f, 0.0f));
 			PS.Clear();
 			// A hit puts the rotation back at once and restarts the sweep upward.
-			transform.parent.transform.rotation = StartPosition;
+			transform.parent.transform.rotation = StartRotation;
 			OneWay = false;
 		}	
 	}

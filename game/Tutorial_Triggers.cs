@@ -80,10 +80,10 @@ public class Tutorial_Triggers : MonoBehaviour
 		}
 	}
 
-	public IEnumerator WaitThenDestroy(object arg1)
+	public IEnumerator WaitThenDestroy(object step)
 	{
 		yield return new WaitForSeconds(1);
-		// arg1 must hold a boxed float; it becomes the new step after one second.
-		Tutorial.TC = RuntimeServices.UnboxSingle(arg1);
+		// step must hold a boxed float; it becomes the new step after one second.
+		Tutorial.TC = RuntimeServices.UnboxSingle(step);
 	}// End WaitThenDestroy
 }
