@@ -15,26 +15,22 @@ public class AlumTrigger : MonoBehaviour
 
 	public virtual void Update()
 	{
+		// Set when the player dies; the blocks stay cold until the respawned player is released.
+		if (Reset && !GamePlayManager.PlayerLocked)
 		{
-			// Set when the player dies; the blocks stay cold until the respawned player is released.
-			if (Reset && !GamePlayManager.PlayerLocked)
-			{
-				Reset = false;
-			}
+			Reset = false;
 		}
 	}
 
 	public virtual void OnTriggerStay(Collider hit)
 	{
+		// Heats by the seconds of contact, one physics step at a time.
+		if (hit.gameObject.tag == "Player" && !GamePlayManager.PlayerLocked && !Reset)
 		{
-			// Heats by the seconds of contact, one physics step at a time.
-			if (hit.gameObject.tag == "Player" && !GamePlayManager.PlayerLocked && !Reset)
+			MeltLevel += Time.fixedDeltaTime;
+			if (MeltLevel >= MeltingPoint)
 			{
-				MeltLevel += Time.fixedDeltaTime;
-				if (MeltLevel >= MeltingPoint)
-				{
-					transform.parent.gameObject.SetActive(false);
-				}
+				transform.parent.gameObject.SetActive(false);
 			}
 		}
 	}
