@@ -13,8 +13,8 @@ using UnityScript.Lang;
 [Serializable]
 public class BetaVersion : MonoBehaviour
 {
-    private string CurrentVersion = default(string);
-    private object PulledText = default(object);
+    private string CurrentVersion;
+    private object PulledText;
     private bool NewVersion = false;
 
     public BetaVersion()
@@ -32,7 +32,7 @@ public class BetaVersion : MonoBehaviour
         string url = "http://dev.studio.example/pilotlight/currentversion.php";
         WWW www = new WWW(url);
         yield return www;
-        PulledText = RuntimeServices.Coerce(www.text, typeof(object));
+        PulledText = www.text;
         // Any non-empty reply that differs from the built-in tag counts as a newer build. There is
         // no ordering check, so an older tag also triggers the prompt.
         if (!RuntimeServices.EqualityOperator(CurrentVersion, PulledText)

@@ -6,9 +6,6 @@ public class FollowTransform : UnityEngine.MonoBehaviour
     public UnityEngine.Transform targetTransform;
     public bool faceForward;
     private UnityEngine.Transform thisTransform;
-    public FollowTransform()
-    {
-    }
     public virtual void Start()
     {
         this.thisTransform = this.transform;

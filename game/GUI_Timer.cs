@@ -51,10 +51,8 @@ public class GUI_Timer : MonoBehaviour
         guiText.enabled = false;
         // The medal thresholds come from float preferences keyed by scene name and are truncated
         // to whole seconds. A missing key gives 0, which always ranks bronze.
-        GoldGoalTime = (int) PlayerPrefs.GetFloat(RuntimeServices.op_Addition(Application.loadedLevelName,
-                "_GoldGoalTime"));
-        SilverGoalTime = (int) PlayerPrefs.GetFloat(RuntimeServices.op_Addition(Application.loadedLevelName,
-                "_SilverGoalTime"));
+        GoldGoalTime = (int) PlayerPrefs.GetFloat(Application.loadedLevelName + "_GoldGoalTime");
+        SilverGoalTime = (int) PlayerPrefs.GetFloat(Application.loadedLevelName + "_SilverGoalTime");
     }
 
     public virtual void OnGUI()

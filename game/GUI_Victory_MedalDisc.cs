@@ -3,7 +3,6 @@ using UnityEngine;
 [ExecuteInEditMode]
 [System.Serializable] 
 public class GUI_Victory_MedalDisc : MonoBehaviour {
-	public GUI_Victory_MedalDisc () {}
 	
 	public void Start () {
 		// It sits at the screen centre, lowered by 30 pixels. ExecuteInEditMode also runs this in

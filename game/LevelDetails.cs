@@ -12,7 +12,7 @@ public class LevelDetails : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Writes the goal times under keys like "Level_3_GoldGoalTime" on every load of the level.
-		PlayerPrefs.SetFloat(RuntimeServices.op_Addition(Application.loadedLevelName, "_GoldGoalTime"), GoldGoalTime);
-		PlayerPrefs.SetFloat(RuntimeServices.op_Addition(Application.loadedLevelName, "_SilverGoalTime"), SilverGoalTime);
+		PlayerPrefs.SetFloat(Application.loadedLevelName + "_GoldGoalTime", GoldGoalTime);
+		PlayerPrefs.SetFloat(Application.loadedLevelName + "_SilverGoalTime", SilverGoalTime);
 	}
 }

@@ -15,63 +15,63 @@ using UnityScript.Lang;
 [Serializable]
 public class LevelSelection_TileGen : MonoBehaviour
 {
-    public GameObject PackClone = default(GameObject);
-    public GameObject Pack = default(GameObject);
+    public GameObject PackClone;
+    public GameObject Pack;
     public int PackRow = 1;
     public int PackCounter = 1;
     public int PackX = 0;
     public int PackY = 0;
-    public Vector2 RangePosition = default(Vector2);
-    public GameObject PackTitleGO = default(GameObject);
-    public GameObject PackRangeGO = default(GameObject);
+    public Vector2 RangePosition;
+    public GameObject PackTitleGO;
+    public GameObject PackRangeGO;
     [NonSerialized]
     [HideInInspector]
     public static int TotalLevels = 0;
-    public GameObject TileClone = default(GameObject);
-    public GameObject Tile = default(GameObject);
+    public GameObject TileClone;
+    public GameObject Tile;
     public int TileRow = 1;
     public int TileCounter = 1;
     public float TileX = 0.0F;
     public float TileY = 0.0F;
     public float ScreenOffset = 0.0F;
-    public Vector2 TilePosition = default(Vector2);
-    public Color GoldColor = default(Color);
-    public Color SilverColor = default(Color);
-    public Color BronzeColor = default(Color);
+    public Vector2 TilePosition;
+    public Color GoldColor;
+    public Color SilverColor;
+    public Color BronzeColor;
     public float LevelPages = 1;
-    public object TimeTextDimension = default(object);
-    public object LevelTextDimension = default(object);
+    public object TimeTextDimension;
+    public object LevelTextDimension;
     public float TilePadding = 0.0F;
     public float ScreenWidth = 0.0F;
     public float ScreenHeight = 0.0F;
     public float TotalPadding = 0.0F;
     public float TilePaddingX = 0.0F;
     public float TilePaddingY = 0.0F;
-    public GameObject WhiteBackgroundGO = default(GameObject);
+    public GameObject WhiteBackgroundGO;
     public float WhiteBackgroundSize = 0.0F;
-    public GameObject BlackBackgroundGO = default(GameObject);
+    public GameObject BlackBackgroundGO;
     public float BlackBackgroundSize = 0.0F;
     public float BlackBackgroundInset = 0.0F;
-    public GameObject LevelTextGO = default(GameObject);
-    public GameObject TimeTextGO = default(GameObject);
-    public GameObject BuyGO = default(GameObject);
-    public GameObject PageText = default(GameObject);
-    public GameObject LeftArrow = default(GameObject);
-    public GameObject RightArrow = default(GameObject);
-    public GameObject Overlay = default(GameObject);
+    public GameObject LevelTextGO;
+    public GameObject TimeTextGO;
+    public GameObject BuyGO;
+    public GameObject PageText;
+    public GameObject LeftArrow;
+    public GameObject RightArrow;
+    public GameObject Overlay;
     public float PPTime = 0.0F;
     public float PPPreviousTime = 0.0F;
-    public object PPMedal = default(object);
+    public object PPMedal;
     public bool MouseDown = false;
     public bool MouseMoved = false;
     public float StartPos = 0.0F;
     public float MStartPos = 0.0F;
-    public Vector2 CurrentPos = default(Vector2);
-    public Vector2 LastPos = default(Vector2);
+    public Vector2 CurrentPos;
+    public Vector2 LastPos;
     public float ScreenPosition = 1.0F;
     [NonSerialized]
     [HideInInspector]
-    public static object Focus = default(object);
+    public static object Focus;
     public float MoveDistance = 0.0F;
     public float RawDistance = 0.0F;
     public float LastDistance = 0.0F;
@@ -80,7 +80,7 @@ public class LevelSelection_TileGen : MonoBehaviour
     [NonSerialized]
     [HideInInspector]
     public static int TotalScreens = 0;
-    public Vector2 SlideVelocity = default(Vector2);
+    public Vector2 SlideVelocity;
     [NonSerialized]
     [HideInInspector]
     public static bool Dragging = false;
@@ -93,7 +93,7 @@ public class LevelSelection_TileGen : MonoBehaviour
     public int LevelRange_End = 0;
     public int LevelRange_StartInt = 0;
     public int LevelRange_EndInt = 0;
-    public GameObject TopTitle = default(GameObject);
+    public GameObject TopTitle;
     /// <summary>
     /// Entries are stored in pairs: the title at an even index, then its range text at the next odd
     /// index. Count is length / 2, so an odd-length array drops its last entry.
@@ -103,10 +103,6 @@ public class LevelSelection_TileGen : MonoBehaviour
     [HideInInspector]
     public static bool PackStatus = false;
     public int Count = 0;
-
-    public LevelSelection_TileGen()
-    {
-    }
 
     public virtual void Awake()
     {

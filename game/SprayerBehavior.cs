@@ -14,9 +14,6 @@ public class SprayerBehavior : UnityEngine.MonoBehaviour
     private float Timer;
     private UnityEngine.ParticleSystem PS;
     public UnityEngine.GameObject WaterSplash;
-    public SprayerBehavior()
-    {
-    }
     public virtual void Awake()
     {
         // A ParticleSystem on the same object is required. Start throws without one.

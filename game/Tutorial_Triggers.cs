@@ -22,7 +22,7 @@ public class Tutorial_Triggers : MonoBehaviour
 	public void OnTriggerEnter(Collider hit)
 	{
 		// If this is the first trigger in level
-		if ((transform).name == "Trigger1") {
+		if (transform.name == "Trigger1") {
 			// If the colliding object is the player and the tutorial is at step 2
 			if (hit.gameObject.tag == "Player" && Tutorial.TC == 2) Tutorial.TC = 3;
 		}// End First Collider Check
@@ -38,7 +38,7 @@ public class Tutorial_Triggers : MonoBehaviour
 			// Trigger2 only advances while the player is off the floor after step 3.5.
 			if (hit.gameObject.tag == "Player" && Tutorial.TC == 3.75f) Tutorial.TC = 4;
 		}// End Second Collider Check
-		else if ((transform).name == "Trigger3") { // Start third Collider Check
+		else if (transform.name == "Trigger3") { // Start third Collider Check
 			if (hit.gameObject.tag == "Player") {
 				// First Fuel Block Check
 				if (Tutorial.TC == 7) Tutorial.TC = 8;
@@ -47,10 +47,10 @@ public class Tutorial_Triggers : MonoBehaviour
 				GUI_L.guiText.enabled = false;
 			}
 		}// End third Collider Check
-		else if ((transform).name == "Trigger4") { // Start fourth Collider Check
+		else if (transform.name == "Trigger4") { // Start fourth Collider Check
 			if (hit.gameObject.tag == "Player") GUI_R.guiText.enabled = false;
 		}// End fourth Collider Check
-		else if ((transform).name == "ArrowTrigger") {
+		else if (transform.name == "ArrowTrigger") {
 			// The left hint shows for steps 5.5 to 8 and the right hint for steps 9 to 11.
 			if (hit.gameObject.tag == "Player")
 				if (Tutorial.TC == 5.5f || Tutorial.TC == 6 || Tutorial.TC == 6.5f || Tutorial.TC == 8)
@@ -62,7 +62,7 @@ public class Tutorial_Triggers : MonoBehaviour
 
 	public void OnTriggerStay(Collider hit)
 	{
-		if ((transform).name == "Trigger3") {
+		if (transform.name == "Trigger3") {
 			if (hit.gameObject.tag == "Player" && Tutorial.TC == 7) {
 			}
 		}
