@@ -46,7 +46,7 @@ public class FollowCamera : MonoBehaviour
         // The static target is cleared on each load so that Update finds the fresh "Player" object
         // of this scene.
         target = null;
-        if (!((UnityEngine.Object) GameObject.Find("Spawn") == (UnityEngine.Object) null))
+        if (GameObject.Find("Spawn") != null)
             SpawnPoint = GameObject.Find("Spawn").transform;
     }
 
@@ -62,7 +62,7 @@ public class FollowCamera : MonoBehaviour
     {
         // Looks up "Player" lazily because it is spawned by another script and may not exist yet
         // when Awake runs.
-        if ((UnityEngine.Object) target == (UnityEngine.Object) null)
+        if (target == null)
             target = GameObject.Find("Player").transform;
         if (!ShakeCamera)
         {
@@ -78,7 +78,7 @@ public class FollowCamera : MonoBehaviour
             position.y = Mathf.SmoothDamp(transform.position.y, target.position.y + 3, ref velocity.y, smoothTime);
             transform.position = position;
         }
-        else if ((ShakeCamera && !GamePlayManager.Victory))
+        else if (ShakeCamera && !GamePlayManager.Victory)
         {
             if (!TimeSet)
             {
@@ -113,7 +113,7 @@ public class FollowCamera : MonoBehaviour
         }
 
         // A shake that is requested during victory is cancelled at once without moving the camera.
-        if ((ShakeCamera && GamePlayManager.Victory))
+        if (ShakeCamera && GamePlayManager.Victory)
         {
             ShakeCamera = false;
             TimeSet = false;

@@ -15,7 +15,7 @@ public class FollowTransform : UnityEngine.MonoBehaviour
         // targetTransform must be assigned. The copy may trail the target by a frame, since Update
         // order between objects is not fixed.
         this.thisTransform.position = this.targetTransform.position;
-        if ((faceForward))
+        if (faceForward)
         {
             this.thisTransform.forward = this.targetTransform.forward;
         }

@@ -72,32 +72,30 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
         // the label where the touch began.
         if (UnityEngine.Input.touches.Length > 0)
         {
+            int touchIndex = 0;
+            while ((touchIndex < UnityEngine.Input.touchCount))
             {
-                int touchIndex = 0;
-                while ((touchIndex < UnityEngine.Input.touchCount))
+                if (this.guiText != null)
                 {
-                    if (this.guiText != null)
+                    if (this.guiText.HitTest(UnityEngine.Input.GetTouch(touchIndex).position))
                     {
-                        if (this.guiText.HitTest(UnityEngine.Input.GetTouch(touchIndex).position))
+                        if (UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Began)
                         {
-                            if (UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Began)
+                            this.Focus = this.name;
+                        }
+                        else
+                        {
+                            if (object.Equals(this.name, this.Focus) && UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Ended)
                             {
-                                this.Focus = this.name;
-                            }
-                            else
-                            {
-                                if (object.Equals(this.name, this.Focus) && UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Ended)
-                                {
-                                    this.OptionsSelect();
-                                    // Focus is cleared so a later Ended phase without a new Began
-                                    // cannot select again.
-                                    this.Focus = String.Empty;
-                                }
+                                this.OptionsSelect();
+                                // Focus is cleared so a later Ended phase without a new Began
+                                // cannot select again.
+                                this.Focus = String.Empty;
                             }
                         }
                     }
-                    touchIndex += 1;
                 }
+                touchIndex += 1;
             }
         }
         // Holding the button over the label arms it. Releasing over the same label selects it.
@@ -236,14 +234,12 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Reset()
     {
+        int level = 1;
+        while ((level <= this.TotalLevels))
         {
-            int level = 1;
-            while ((level <= this.TotalLevels))
-            {
-                UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Time");
-                UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Medal");
-                level += 1;
-            }
+            UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Time");
+            UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Medal");
+            level += 1;
         }
     }
     /// <summary>

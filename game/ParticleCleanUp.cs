@@ -18,10 +18,8 @@ public class ParticleCleanUp : MonoBehaviour
 		// needs a ParticleSystem, or the cast yields null and Stop throws.
 		if (!GamePlayManager.PlayerAlive && Time.timeScale < 1) 
 			{
-			Transform obj;
 			foreach (Transform child in transform) {
-				obj = child;
-				((ParticleSystem)obj.gameObject.GetComponent(typeof(ParticleSystem))).Stop();
+				((ParticleSystem)child.gameObject.GetComponent(typeof(ParticleSystem))).Stop();
 			}
 			}
 		}
