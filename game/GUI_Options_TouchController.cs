@@ -73,7 +73,7 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
         if (UnityEngine.Input.touches.Length > 0)
         {
             int touchIndex = 0;
-            while ((touchIndex < UnityEngine.Input.touchCount))
+            while (touchIndex < UnityEngine.Input.touchCount)
             {
                 if (this.guiText != null)
                 {
@@ -99,7 +99,7 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
             }
         }
         // Holding the button over the label arms it. Releasing over the same label selects it.
-        if ((UnityEngine.Input.GetMouseButton(0) && this.guiText != null))
+        if (UnityEngine.Input.GetMouseButton(0) && this.guiText != null)
         {
             if (this.guiText.HitTest(UnityEngine.Input.mousePosition))
             {
@@ -235,7 +235,7 @@ public class GUI_Options_TouchController : UnityEngine.MonoBehaviour
     public virtual void Reset()
     {
         int level = 1;
-        while ((level <= this.TotalLevels))
+        while (level <= this.TotalLevels)
         {
             UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Time");
             UnityEngine.PlayerPrefs.DeleteKey("Level_" + level + "_Medal");

@@ -65,19 +65,19 @@ public class PlayerControls : UnityEngine.MonoBehaviour
     {
         // The line renderer is fetched lazily from the main camera and retried every frame until
         // found.
-        if ((UnityEngine.Camera.main!= null & this.lineRenderer== null))
+        if (UnityEngine.Camera.main!= null & this.lineRenderer== null)
         {
             this.lineRenderer = (UnityEngine.LineRenderer)UnityEngine.Camera.main.GetComponent("LineRenderer");
         }
         // Touch input is ignored after Victory.
-        if ((UnityEngine.Input.touches.Length > 0 && !GamePlayManager.Victory))
+        if (UnityEngine.Input.touches.Length > 0 && !GamePlayManager.Victory)
         {
-            if ((UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began))
+            if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
             {
                 UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.GetTouch(0).position);
                 UnityEngine.RaycastHit info = default(UnityEngine.RaycastHit);
                 // Aiming starts only if the touch hits the ball or its touch-zone collider.
-                if ((UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == "Player") || (info.transform.name == "PlayerTouchZone"))))
+                if (UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == "Player") || (info.transform.name == "PlayerTouchZone")))
                 {
                     // The drag is measured from the ball's screen position, not from where the
                     // finger landed.
@@ -91,11 +91,11 @@ public class PlayerControls : UnityEngine.MonoBehaviour
             }
             else
             {
-                if (((UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Moved && PlayerControls.Aiming)))
+                if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Moved && PlayerControls.Aiming)
                 {
                     if (this.TrajectoryIndicatorEnabled)
                     {
-                        if ((UnityEngine.Vector2.Distance(this.StartTouch, UnityEngine.Input.GetTouch(0).position)!= 0))
+                        if (UnityEngine.Vector2.Distance(this.StartTouch, UnityEngine.Input.GetTouch(0).position)!= 0)
                         {
                             // ScreenToWorldPoint uses z as the distance from the camera, so the
                             // line end is projected 6.5 units in front of it.
@@ -115,7 +115,7 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    if (((UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended && PlayerControls.Aiming)))
+                    if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended && PlayerControls.Aiming)
                     {
                         this.EndTouch = UnityEngine.Input.GetTouch(0).position;
                         // The angle is in radians from Atan2(dy, dx).
@@ -124,7 +124,7 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                         PlayerControls.Aiming = false;
                         // While the player is locked, the aim is still consumed and reset, but
                         // nothing is launched.
-                        if ((GamePlayManager.PlayerLocked == false))
+                        if (GamePlayManager.PlayerLocked == false)
                         {
                             // Horizontal velocity opposes the drag and vertical follows it. On
                             // 800x480, dragging 150 px straight right gives (-10, 0, 0). On
@@ -157,16 +157,16 @@ public class PlayerControls : UnityEngine.MonoBehaviour
         if (UnityEngine.Input.GetMouseButton(0))
         {
             UnityEngine.Ray ray = default(UnityEngine.Ray);
-            if ((UnityEngine.Camera.main!= null))
+            if (UnityEngine.Camera.main!= null)
             {
                 ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
             }
             UnityEngine.RaycastHit info = default(UnityEngine.RaycastHit);
-            if ((UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == "Player") || (info.transform.name == "PlayerTouchZone"))))
+            if (UnityEngine.Physics.Raycast(ray, out info) && ((info.transform.name == "Player") || (info.transform.name == "PlayerTouchZone")))
             {
                 // Down latches, so LineStart is set once per press and the line only draws after
                 // the cursor has touched the ball.
-                if ((this.TrajectoryIndicatorEnabled == true && this.Down == false))
+                if (this.TrajectoryIndicatorEnabled == true && this.Down == false)
                 {
                     this.LineStart = this.transform.position;
                     this.Down = true;
@@ -176,9 +176,9 @@ public class PlayerControls : UnityEngine.MonoBehaviour
                 this.StartTouch = UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position);
                 PlayerControls.Aiming = true;
             }
-            if ((this.Down && this.TrajectoryIndicatorEnabled))
+            if (this.Down && this.TrajectoryIndicatorEnabled)
             {
-                if ((UnityEngine.Vector2.Distance(this.StartTouch, UnityEngine.Input.mousePosition)!= 0))
+                if (UnityEngine.Vector2.Distance(this.StartTouch, UnityEngine.Input.mousePosition)!= 0)
                 {
                     this.LineEnd = new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, 6.5f);
                     this.LineEnd = UnityEngine.Camera.main.ScreenToWorldPoint(this.LineEnd);
@@ -195,13 +195,13 @@ public class PlayerControls : UnityEngine.MonoBehaviour
             }
         }
         // Once aiming has begun, releasing anywhere launches.
-        if ((UnityEngine.Input.GetMouseButtonUp(0) && PlayerControls.Aiming))
+        if (UnityEngine.Input.GetMouseButtonUp(0) && PlayerControls.Aiming)
         {
             this.EndTouch = UnityEngine.Input.mousePosition;
             this.AimAngle = UnityEngine.Mathf.Atan2(this.EndTouch.y - this.StartTouch.y, this.EndTouch.x - this.StartTouch.x);
             this.AimDistance = UnityEngine.Vector2.Distance(this.StartTouch, this.EndTouch);
             PlayerControls.Aiming = false;
-            if ((GamePlayManager.PlayerLocked == false))
+            if (GamePlayManager.PlayerLocked == false)
             {
                 this.rigidbody.velocity = new UnityEngine.Vector3(((-this.AimDistance) / 15 * UnityEngine.Mathf.Cos(this.AimAngle)) / (this.ScreenWidth / 800), (this.AimDistance / 15 * UnityEngine.Mathf.Sin(this.AimAngle)) / (this.ScreenHeight / 480), 0);
                 if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.rigidbody.velocity, 0))
@@ -226,7 +226,7 @@ public class PlayerControls : UnityEngine.MonoBehaviour
         if (this.TrajectoryIndicatorEnabled)
         {
             // The line is hidden every frame while not aiming or after Victory.
-            if ((GamePlayManager.Victory== true || PlayerControls.Aiming== false))
+            if (GamePlayManager.Victory== true || PlayerControls.Aiming== false)
             {
                 this.lineRenderer.enabled = false;
                 this.lineRenderer.SetPosition(0, UnityEngine.Vector3.zero);

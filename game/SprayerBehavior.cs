@@ -28,7 +28,7 @@ public class SprayerBehavior : UnityEngine.MonoBehaviour
         if (GamePlayManager.PlayerLocked)
         {
             // While locked, only timed sprayers are cleared and stopped.
-            if ((RuntimeServices.ToBool(this.Timed)))
+            if (RuntimeServices.ToBool(this.Timed))
             {
                 this.PS.Clear();
                 this.PS.Stop();
@@ -36,23 +36,23 @@ public class SprayerBehavior : UnityEngine.MonoBehaviour
         }
         else
         {
-            if ((GamePlayManager.PlayerLocked == false))
+            if (GamePlayManager.PlayerLocked == false)
             {
                 // Any stopped untimed system restarts immediately once unlocked; timed ones restart
                 // at their next interval.
-                if ((this.PS.isPlaying == false && !RuntimeServices.ToBool(this.Timed)))
+                if (this.PS.isPlaying == false && !RuntimeServices.ToBool(this.Timed))
                 {
                     this.PS.Play();
                 }
-                if ((RuntimeServices.ToBool(this.Timed) && !(UnityEngine.Time.time < this.Timer + this.Interval)))
+                if (RuntimeServices.ToBool(this.Timed) && !(UnityEngine.Time.time < this.Timer + this.Interval))
                 {
-                    if ((this.PS.isStopped && GamePlayManager.PlayerLocked== false))
+                    if (this.PS.isStopped && GamePlayManager.PlayerLocked== false)
                     {
                         this.PS.Play();
                     }
                     else
                     {
-                        if ((this.PS.isPlaying== true))
+                        if (this.PS.isPlaying== true)
                         {
                             this.PS.Stop();
                         }

@@ -37,7 +37,7 @@ public class TextPulse : UnityEngine.MonoBehaviour
                 this.FadingOut = false;
             }
             else {
-                if ((!(this.transform.guiText.color.a < 1.0f))) {
+                if (!(this.transform.guiText.color.a < 1.0f)) {
                     this.FadingOut = true;
                 }
             }
