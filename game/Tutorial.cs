@@ -11,10 +11,10 @@ public class Tutorial : MonoBehaviour
     public GameObject TutorialText;
     public Vector3 TouchAPos;
     public GameObject GUI_RSG;
-    public GameObject GUI_M;
-    public GameObject GUI_T;
-    public GameObject GUI_L;
-    public GameObject GUI_R;
+    public GameObject GUI_Messages;
+    public GameObject GUI_Timer;
+    public GameObject TutorialLeft;
+    public GameObject TutorialRight;
     public GameObject PointArrow;
     public int Timer;
     public ParticleSystem PS;
@@ -30,12 +30,12 @@ public class Tutorial : MonoBehaviour
         // Static state survives scene loads, so a replayed tutorial must start back at step 1.
         TC = 1;
         GUI_RSG = GameObject.Find("GUI_RSG");
-        GUI_M = GameObject.Find("GUI_Messages");
-        GUI_T = GameObject.Find("GUI_Timer");
+        GUI_Messages = GameObject.Find("GUI_Messages");
+        GUI_Timer = GameObject.Find("GUI_Timer");
         TouchA = GameObject.Find("TouchA");
         TouchB = GameObject.Find("TouchB");
-        GUI_L = GameObject.Find("TutorialLeft");
-        GUI_R = GameObject.Find("TutorialRight");
+        TutorialLeft = GameObject.Find("TutorialLeft");
+        TutorialRight = GameObject.Find("TutorialRight");
         PointArrow = GameObject.Find("PointArrow");
         TutorialText = GameObject.Find("TutorialText");
         ScreenWidth = Screen.width;
@@ -48,10 +48,10 @@ public class Tutorial : MonoBehaviour
         GUI_RSG.guiText.enabled = false;
         TutorialText.guiText.fontSize = (int)(ScreenHeight / 19);
         TutorialText.guiText.pixelOffset = new Vector2(ScreenWidth / 2, ScreenHeight / 9.6f);
-        GUI_L.guiText.fontSize = (int)(ScreenHeight / 5);
-        GUI_L.guiText.pixelOffset = new Vector2(ScreenWidth / 80, ScreenHeight / 2);
-        GUI_R.guiText.fontSize = (int)(ScreenHeight / 5);
-        GUI_R.guiText.pixelOffset = new Vector2(ScreenWidth - ScreenWidth / 80, ScreenHeight / 2);
+        TutorialLeft.guiText.fontSize = (int)(ScreenHeight / 5);
+        TutorialLeft.guiText.pixelOffset = new Vector2(ScreenWidth / 80, ScreenHeight / 2);
+        TutorialRight.guiText.fontSize = (int)(ScreenHeight / 5);
+        TutorialRight.guiText.pixelOffset = new Vector2(ScreenWidth - ScreenWidth / 80, ScreenHeight / 2);
         // Rect is a struct, so the inset is copied, edited and written back. A and B both end up
         // as squares ScreenWidth/16 wide, 50 px on an 800 px screen.
         Rect inset = TouchA.guiTexture.pixelInset;
@@ -126,7 +126,7 @@ public class Tutorial : MonoBehaviour
         }
         else if (TC == 5)
         {
-            GUI_L.guiText.enabled = true;
+            TutorialLeft.guiText.enabled = true;
             TutorialText.guiText.text = "Let's go find some fuel to burn.\nPlace your finger on the\nflame, drag to B, and release.";
             Instantiate(GlassExplosion, GameObject.Find("LeftBlock").transform.position, Quaternion.identity);
             Destroy(GameObject.Find("LeftBlock"));
@@ -137,7 +137,7 @@ public class Tutorial : MonoBehaviour
         }
         else if (TC == 6)
         {
-            GUI_M.GetComponent<GUI_Messages>().enabled = true;
+            GUI_Messages.GetComponent<GUI_Messages>().enabled = true;
             TutorialText.guiText.text = "This is your Fuel Counter.\nburn all the fuel to complete the level.";
             Timer = (int)Time.time;
             TC = 6.5f;
@@ -158,7 +158,7 @@ public class Tutorial : MonoBehaviour
         {
             PointArrow.GetComponent<TextMesh>().text = "";
             TutorialText.guiText.text = "Only 1 more fuel left to burn.\nHead to the right.";
-            GUI_R.guiText.enabled = true;
+            TutorialRight.guiText.enabled = true;
             Instantiate(GlassExplosion, GameObject.Find("RightBlock").transform.position, Quaternion.identity);
             Destroy(GameObject.Find("RightBlock"));
             Timer = (int)Time.time;
@@ -166,7 +166,7 @@ public class Tutorial : MonoBehaviour
         }
         else if (TC == 10)
         {
-            GUI_T.GetComponent<GUI_Timer>().enabled = true;
+            GUI_Timer.GetComponent<GUI_Timer>().enabled = true;
             TutorialText.guiText.anchor = TextAnchor.UpperCenter;
             GamePlayManager.ResetTime = Time.time - 3;
             TutorialText.guiText.pixelOffset = new Vector2(ScreenWidth / 2, ScreenHeight - ScreenHeight / 10 - ScreenHeight / 48);

@@ -6,13 +6,13 @@ using Boo.Lang.Runtime;
 [Serializable()]
 public class Tutorial_Triggers : MonoBehaviour
 {
-	public GameObject GUI_L;
-	public GameObject GUI_R;
+	public GameObject TutorialLeft;
+	public GameObject TutorialRight;
 
 	public void Start()
 	{
-		GUI_L = GameObject.Find("TutorialLeft");
-		GUI_R = GameObject.Find("TutorialRight");
+		TutorialLeft = GameObject.Find("TutorialLeft");
+		TutorialRight = GameObject.Find("TutorialRight");
 	}
 
 	/// <summary>
@@ -44,19 +44,19 @@ public class Tutorial_Triggers : MonoBehaviour
 				if (Tutorial.TC == 7) Tutorial.TC = 8;
 
 				// The left hint is hidden here at any step.
-				GUI_L.guiText.enabled = false;
+				TutorialLeft.guiText.enabled = false;
 			}
 		}// End third Collider Check
 		else if (transform.name == "Trigger4") { // Start fourth Collider Check
-			if (hit.gameObject.tag == "Player") GUI_R.guiText.enabled = false;
+			if (hit.gameObject.tag == "Player") TutorialRight.guiText.enabled = false;
 		}// End fourth Collider Check
 		else if (transform.name == "ArrowTrigger") {
 			// The left hint shows for steps 5.5 to 8 and the right hint for steps 9 to 11.
 			if (hit.gameObject.tag == "Player")
 				if (Tutorial.TC == 5.5f || Tutorial.TC == 6 || Tutorial.TC == 6.5f || Tutorial.TC == 8)
-					GUI_L.guiText.enabled = true;
+					TutorialLeft.guiText.enabled = true;
 				else if (Tutorial.TC == 9 || Tutorial.TC == 9.5f || Tutorial.TC == 10 || Tutorial.TC == 10.5f || Tutorial.TC == 11)
-					GUI_R.guiText.enabled = true;
+					TutorialRight.guiText.enabled = true;
 		}
 	}// End OnTriggerEnter
 
@@ -75,8 +75,8 @@ public class Tutorial_Triggers : MonoBehaviour
 		}// End Player Check
 		else if (transform.name == "ArrowTrigger") {
 			if (hit.gameObject.tag == "Player")
-				if (Tutorial.TC == 8) GUI_L.guiText.enabled = false;
-				else if (Tutorial.TC == 11) GUI_R.guiText.enabled = false;
+				if (Tutorial.TC == 8) TutorialLeft.guiText.enabled = false;
+				else if (Tutorial.TC == 11) TutorialRight.guiText.enabled = false;
 		}
 	}
 
